@@ -23,7 +23,8 @@ namespace NEditor3.Tests
             Directory.CreateDirectory(this.dir);
             Settings.Folder = Path.Combine(this.dir, "settings");
             this.form = new Form1(new string[0]);
-            this.form.messageBox = (text, buttons) => { this.lastMessageBox = text; return this.messageBoxAnswer; };
+            Func<string, MessageBoxButtons, DialogResult> messageBox = (text, buttons) => { this.lastMessageBox = text; return this.messageBoxAnswer; };
+            typeof(Form1).GetField("messageBox", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(this.form, messageBox);
             this.form.Show();
             Application.DoEvents();
         }
