@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text;
 
 namespace NEditor3
 {
@@ -12,55 +13,247 @@ namespace NEditor3
 
         public event EventHandler Changed;
 
-        /// <summary>Lines joined with "\n".</summary>
-        public string Text { get { throw new NotImplementedException(); } }
+        private class Step
+        {
+            public int Offset;
+            public string Removed;
+            public string Inserted;
+            public string Description;
+        }
 
-        public int Length { get { throw new NotImplementedException(); } }
+        private List<Step> history = new List<Step>();
+        private int position;
+        private int savedPosition;
+        private HashSet<int> points = new HashSet<int>();
+        private HashSet<int> stars = new HashSet<int>();
+
+        /// <summary>Lines joined with "\n".</summary>
+        public string Text { get { return string.Join("\n", this.Lines); } }
+
+        public int Length
+        {
+            get
+            {
+                int length = this.Lines.Count - 1;
+                foreach (string line in this.Lines)
+                {
+                    length += line.Length;
+                }
+                return length;
+            }
+        }
 
         /// <summary>Loads text (any of \r\n, \r, \n); clears history, points and stars; not modified.</summary>
-        public void SetText(string text) { throw new NotImplementedException(); }
+        public void SetText(string text)
+        {
+            this.ChangeRemoved = this.Length;
+            this.Lines = new List<string>(text.Replace("\r\n", "\n").Replace('\r', '\n').Split('\n'));
+            this.history.Clear();
+            this.position = 0;
+            this.savedPosition = 0;
+            this.points.Clear();
+            this.stars.Clear();
+            this.ChangeOffset = 0;
+            this.ChangeInserted = this.Length;
+            this.Changed?.Invoke(this, EventArgs.Empty);
+        }
 
-        public int GetOffset(int line, int column) { throw new NotImplementedException(); }
+        public int GetOffset(int line, int column)
+        {
+            line = Math.Max(0, Math.Min(line, this.Lines.Count - 1));
+            int offset = 0;
+            for (int i = 0; i < line; i++)
+            {
+                offset += this.Lines[i].Length + 1;
+            }
+            return offset + Math.Max(0, Math.Min(column, this.Lines[line].Length));
+        }
 
-        public void GetPosition(int offset, out int line, out int column) { throw new NotImplementedException(); }
+        public void GetPosition(int offset, out int line, out int column)
+        {
+            line = 0;
+            while (line < this.Lines.Count - 1 && offset > this.Lines[line].Length)
+            {
+                offset -= this.Lines[line].Length + 1;
+                line++;
+            }
+            column = Math.Max(0, Math.Min(offset, this.Lines[line].Length));
+        }
 
-        public string GetText(int offset, int length) { throw new NotImplementedException(); }
+        public string GetText(int offset, int length)
+        {
+            int line, column;
+            this.GetPosition(offset, out line, out column);
+            StringBuilder text = new StringBuilder();
+            while (text.Length < length)
+            {
+                string s = this.Lines[line];
+                text.Append(s, column, Math.Min(s.Length - column, length - text.Length));
+                if (text.Length < length && line < this.Lines.Count - 1)
+                {
+                    text.Append('\n');
+                    line++;
+                    column = 0;
+                }
+                else
+                {
+                    break;
+                }
+            }
+            return text.ToString();
+        }
 
         /// <summary>Replaces a range with text as one undo step with a description; raises Changed.</summary>
-        public void Replace(int offset, int length, string text, string description) { throw new NotImplementedException(); }
+        public void Replace(int offset, int length, string text, string description)
+        {
+            text = text.Replace("\r\n", "\n").Replace('\r', '\n');
+            Step step = new Step { Offset = offset, Removed = this.GetText(offset, length), Inserted = text, Description = description };
+            this.history.RemoveRange(this.position, this.history.Count - this.position);
+            this.points.RemoveWhere(p => p > this.position);
+            if (this.savedPosition > this.position)
+            {
+                this.savedPosition = -1;
+            }
+            this.history.Add(step);
+            this.position++;
+            this.Apply(offset, step.Removed.Length, text);
+        }
+
+        /// <summary>
+        /// 文章の範囲を置き換え、星を行の増減に合わせて動かし、Changedを起こす
+        /// </summary>
+        private void Apply(int offset, int length, string text)
+        {
+            int startLine, startColumn, endLine, endColumn;
+            this.GetPosition(offset, out startLine, out startColumn);
+            this.GetPosition(offset + length, out endLine, out endColumn);
+            string[] inserted = (this.Lines[startLine].Substring(0, startColumn) + text + this.Lines[endLine].Substring(endColumn)).Split('\n');
+            this.Lines.RemoveRange(startLine, endLine - startLine + 1);
+            this.Lines.InsertRange(startLine, inserted);
+            int delta = inserted.Length - (endLine - startLine + 1);
+            if (delta != 0 || endLine > startLine)
+            {
+                int first = startColumn == 0 && length == 0 ? startLine : startLine + 1;
+                HashSet<int> moved = new HashSet<int>();
+                foreach (int star in this.stars)
+                {
+                    if (star < first)
+                    {
+                        moved.Add(star);
+                    }
+                    else if (star > endLine || (star == startLine && length == 0))
+                    {
+                        moved.Add(star + delta);
+                    }
+                }
+                this.stars = moved;
+            }
+            this.ChangeOffset = offset;
+            this.ChangeRemoved = length;
+            this.ChangeInserted = text.Length;
+            this.Changed?.Invoke(this, EventArgs.Empty);
+        }
 
         /// <summary>Offset, removed and inserted lengths of the last change of the text.</summary>
         public int ChangeOffset, ChangeRemoved, ChangeInserted;
 
-        public int UndoCount { get { throw new NotImplementedException(); } }
+        public int UndoCount { get { return this.position; } }
 
-        public int RedoCount { get { throw new NotImplementedException(); } }
+        public int RedoCount { get { return this.history.Count - this.position; } }
 
         /// <summary>index 0 is the step that Undo takes next.</summary>
-        public string GetUndoDescription(int index) { throw new NotImplementedException(); }
+        public string GetUndoDescription(int index)
+        {
+            return this.history[this.position - 1 - index].Description;
+        }
 
-        public string GetRedoDescription(int index) { throw new NotImplementedException(); }
+        public string GetRedoDescription(int index)
+        {
+            return this.history[this.position + index].Description;
+        }
 
         /// <summary>Returns the caret offset after the step, or -1 when there is none.</summary>
-        public int Undo() { throw new NotImplementedException(); }
+        public int Undo()
+        {
+            if (this.position == 0)
+            {
+                return -1;
+            }
+            Step step = this.history[--this.position];
+            this.Apply(step.Offset, step.Inserted.Length, step.Removed);
+            return step.Offset + step.Removed.Length;
+        }
 
-        public int Redo() { throw new NotImplementedException(); }
+        public int Redo()
+        {
+            if (this.position == this.history.Count)
+            {
+                return -1;
+            }
+            Step step = this.history[this.position++];
+            this.Apply(step.Offset, step.Removed.Length, step.Inserted);
+            return step.Offset + step.Inserted.Length;
+        }
 
-        public void SetPoint() { throw new NotImplementedException(); }
+        public void SetPoint()
+        {
+            this.points.Add(this.position);
+        }
 
-        public bool AtPoint { get { throw new NotImplementedException(); } }
+        public bool AtPoint { get { return this.points.Contains(this.position); } }
 
         /// <summary>Back to the previous point (the start when none); caret offset or -1.</summary>
-        public int UndoToPoint() { throw new NotImplementedException(); }
+        public int UndoToPoint()
+        {
+            int caret = this.Undo();
+            while (caret != -1 && !this.AtPoint && this.position > 0)
+            {
+                caret = this.Undo();
+            }
+            return caret;
+        }
 
-        public int RedoToPoint() { throw new NotImplementedException(); }
+        public int RedoToPoint()
+        {
+            int caret = this.Redo();
+            while (caret != -1 && !this.AtPoint && this.position < this.history.Count)
+            {
+                caret = this.Redo();
+            }
+            return caret;
+        }
 
-        public bool Modified { get { throw new NotImplementedException(); } }
+        public bool Modified { get { return this.position != this.savedPosition; } }
 
-        public void SetSaved() { throw new NotImplementedException(); }
+        public void SetSaved()
+        {
+            this.savedPosition = this.position;
+            this.RaiseUnchanged();
+        }
 
-        public bool IsStarred(int line) { throw new NotImplementedException(); }
+        public bool IsStarred(int line)
+        {
+            return this.stars.Contains(line);
+        }
 
-        public void ToggleStar(int line) { throw new NotImplementedException(); }
+        public void ToggleStar(int line)
+        {
+            if (!this.stars.Remove(line))
+            {
+                this.stars.Add(line);
+            }
+            this.RaiseUnchanged();
+        }
+
+        /// <summary>
+        /// 文章は変わらないが状態が変わったことを知らせる
+        /// </summary>
+        private void RaiseUnchanged()
+        {
+            this.ChangeOffset = 0;
+            this.ChangeRemoved = 0;
+            this.ChangeInserted = 0;
+            this.Changed?.Invoke(this, EventArgs.Empty);
+        }
     }
 }

@@ -1,0 +1,129 @@
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace NEditor3.Tests
+{
+    public class EditorTests : FormTest
+    {
+        private void Key(Keys key)
+        {
+            typeof(EditorView).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(this.View, new object[] { new KeyEventArgs(key) });
+        }
+
+        private void Type(string text)
+        {
+            foreach (char c in text)
+            {
+                typeof(EditorView).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(this.View, new object[] { new KeyPressEventArgs(c) });
+            }
+        }
+
+        [Fact]
+        public void TypingAndEditingKeysChangeTheTextAndStatus()
+        {
+            this.Type("abc");
+            this.Key(Keys.Enter);
+            this.Type("日本語");
+            this.Key(Keys.Left);
+            this.Key(Keys.Back);
+            this.Key(Keys.Home);
+            this.Key(Keys.Delete);
+            Assert.Equal("abc\n語", this.Tab.Document.Text);
+            this.Key(Keys.Up);
+            this.Key(Keys.Shift | Keys.End);
+            Assert.Equal("abc", this.View.SelectedText);
+            this.Key(Keys.Insert);
+            this.Type("x");
+            Assert.Equal("x\n語", this.Tab.Document.Text);
+            this.Key(Keys.Home);
+            this.Type("y");
+            Assert.Equal("y\n語", this.Tab.Document.Text);
+            Assert.Equal("1 , 2", this.Get<ToolStripStatusLabel>("sslCaretPosition").Text);
+            Assert.Equal("上書", this.Get<ToolStripStatusLabel>("sslCaretMode").Text);
+            Assert.Equal("無題1 *", this.Tab.Text);
+        }
+
+        [Fact]
+        public void TabIndentsSelectedLinesAsOneStep()
+        {
+            this.View.ReplaceSelection("a\nb\nc", "入力");
+            this.View.Select(0, 3);
+            this.Key(Keys.Tab);
+            Assert.Equal("\ta\n\tb\nc", this.Tab.Document.Text);
+            this.Key(Keys.Shift | Keys.Tab);
+            Assert.Equal("a\nb\nc", this.Tab.Document.Text);
+            this.Key(Keys.Right);
+            this.Key(Keys.Tab);
+            Assert.Equal("a\n\tb\nc", this.Tab.Document.Text);
+            Assert.Equal(4, this.Tab.Document.UndoCount);
+        }
+
+        [Fact]
+        public void ReplaceUndoRedoAndModified()
+        {
+            EditorDocument document = new EditorDocument();
+            document.SetText("one\r\ntwo\rthree");
+            Assert.Equal(new[] { "one", "two", "three" }, document.Lines);
+            Assert.False(document.Modified);
+            document.Replace(4, 3, "2\n2", "置換");
+            Assert.Equal("one\n2\n2\nthree", document.Text);
+            Assert.Equal(4, document.ChangeOffset);
+            Assert.Equal(3, document.ChangeRemoved);
+            Assert.Equal(3, document.ChangeInserted);
+            Assert.True(document.Modified);
+            document.SetSaved();
+            Assert.False(document.Modified);
+            Assert.Equal(7, document.Undo());
+            Assert.Equal("one\ntwo\nthree", document.Text);
+            Assert.True(document.Modified);
+            Assert.Equal("置換", document.GetRedoDescription(0));
+            Assert.Equal(7, document.Redo());
+            Assert.False(document.Modified);
+            Assert.Equal(-1, document.Redo());
+            document.Undo();
+            document.Replace(0, 0, "x", "入力");
+            Assert.Equal(0, document.RedoCount);
+            Assert.True(document.Modified);
+        }
+
+        [Fact]
+        public void UndoPointsStopTheWalk()
+        {
+            EditorDocument document = new EditorDocument();
+            document.Replace(0, 0, "a", "1");
+            document.SetPoint();
+            Assert.True(document.AtPoint);
+            document.Replace(1, 0, "b", "2");
+            document.Replace(2, 0, "c", "3");
+            Assert.False(document.AtPoint);
+            Assert.Equal(1, document.UndoToPoint());
+            Assert.Equal("a", document.Text);
+            Assert.Equal(0, document.UndoToPoint());
+            Assert.Equal("", document.Text);
+            Assert.Equal(-1, document.UndoToPoint());
+            Assert.Equal(1, document.RedoToPoint());
+            Assert.Equal(3, document.RedoToPoint());
+            Assert.Equal("abc", document.Text);
+        }
+
+        [Fact]
+        public void StarsFollowInsertedAndDeletedLines()
+        {
+            EditorDocument document = new EditorDocument();
+            document.SetText("a\nb\nc\nd");
+            document.ToggleStar(1);
+            document.ToggleStar(3);
+            document.Replace(0, 0, "new\n", "入力");
+            Assert.True(document.IsStarred(2));
+            Assert.True(document.IsStarred(4));
+            Assert.False(document.IsStarred(1));
+            document.Replace(document.GetOffset(1, 1), 2, "", "削除");
+            Assert.Equal("new\nab\nc\nd", document.Text);
+            Assert.False(document.IsStarred(2));
+            Assert.True(document.IsStarred(3));
+            document.ToggleStar(3);
+            Assert.False(document.IsStarred(3));
+        }
+    }
+}
