@@ -53,7 +53,8 @@ namespace NEditor3.Tests
             Assert.Equal("\ta\n\tb\nc", this.Tab.Document.Text);
             this.Key(Keys.Shift | Keys.Tab);
             Assert.Equal("a\nb\nc", this.Tab.Document.Text);
-            this.Key(Keys.Right);
+            this.Key(Keys.Left);
+            this.Key(Keys.Down);
             this.Key(Keys.Tab);
             Assert.Equal("a\n\tb\nc", this.Tab.Document.Text);
             Assert.Equal(4, this.Tab.Document.UndoCount);
@@ -119,7 +120,7 @@ namespace NEditor3.Tests
             Assert.True(document.IsStarred(4));
             Assert.False(document.IsStarred(1));
             document.Replace(document.GetOffset(1, 1), 2, "", "削除");
-            Assert.Equal("new\nab\nc\nd", document.Text);
+            Assert.Equal("new\na\nc\nd", document.Text);
             Assert.False(document.IsStarred(2));
             Assert.True(document.IsStarred(3));
             document.ToggleStar(3);
