@@ -157,7 +157,7 @@ namespace NEditor3
                 this.ShowMessageBox(e.Message);
                 return false;
             }
-            if (text.StartsWith("\uFEFF"))
+            if (text.Length > 0 && text[0] == '\uFEFF')
             {
                 text = text.Substring(1);
             }

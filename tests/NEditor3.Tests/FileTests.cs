@@ -1,0 +1,318 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Xunit;
+
+namespace NEditor3.Tests
+{
+    public class FileTests : FormTest
+    {
+        private string Write(string name, string text, Encoding encoding)
+        {
+            string path = Path.Combine(this.dir, name);
+            File.WriteAllBytes(path, encoding.GetPreamble().Concat(encoding.GetBytes(text)).ToArray());
+            return path;
+        }
+
+        private EditorTabPage Open(string path)
+        {
+            return (EditorTabPage) this.Call("OpenFile", path, -1);
+        }
+
+        private void Type(string text)
+        {
+            this.Tab.Document.Replace(0, 0, text, "入力");
+        }
+
+        private TabControl Tabs
+        {
+            get { return this.Get<TabControl>("tbcEditor"); }
+        }
+
+        private Settings Options
+        {
+            get { return this.Get<Settings>("settings"); }
+        }
+
+        private ToolStripMenuItem Item(string name)
+        {
+            return this.Get<ToolStripMenuItem>(name);
+        }
+
+        [Fact]
+        public void DetectsBomUtf8EucJpShiftJisAndLineEnds()
+        {
+            Encoding sjis = Encoding.GetEncoding(932), euc = Encoding.GetEncoding(51932);
+            Assert.Equal(4, this.Call("DetectCode", new byte[] { 0xEF, 0xBB, 0xBF, 0x61 }));
+            Assert.Equal(6, this.Call("DetectCode", new byte[] { 0xFF, 0xFE, 0x61, 0 }));
+            Assert.Equal(8, this.Call("DetectCode", new byte[] { 0xFE, 0xFF, 0, 0x61 }));
+            Assert.Equal(10, this.Call("DetectCode", new byte[] { 0xFF, 0xFE, 0, 0, 0x61, 0, 0, 0 }));
+            Assert.Equal(12, this.Call("DetectCode", new byte[] { 0, 0, 0xFE, 0xFF }));
+            Assert.Equal(0, this.Call("DetectCode", Encoding.ASCII.GetBytes("abc")));
+            Assert.Equal(3, this.Call("DetectCode", Encoding.UTF8.GetBytes("日本語のテキスト")));
+            Assert.Equal(2, this.Call("DetectCode", euc.GetBytes("日本語のテキスト、ｶﾅ")));
+            Assert.Equal(0, this.Call("DetectCode", sjis.GetBytes("日本語のテキスト、ｶﾅ")));
+            Assert.Equal(0, this.Call("DetectCode", sjis.GetBytes("表")));
+            Assert.Equal(0, this.Call("DetectLineEnd", "a\r\nb\nc"));
+            Assert.Equal(1, this.Call("DetectLineEnd", "a\rb"));
+            Assert.Equal(2, this.Call("DetectLineEnd", "a\nb\r\n"));
+            Assert.Equal(0, this.Call("DetectLineEnd", "a"));
+        }
+
+        [Fact]
+        public void EveryEncodingRoundTripsWithItsLineEndOrNamesItselfWhenMissing()
+        {
+            string[] names = (string[]) typeof(Form1).GetField("codeNames", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+            string[] lineEnds = { "\r\n", "\r", "\n" };
+            EditorTabPage tab = this.Tab;
+            for (int code = 0; code < 28; code++)
+            {
+                string text = code < 13 ? "日本語 abc\n2行目\n" : "abc\nxyz\n";
+                string path = Path.Combine(this.dir, code + ".txt");
+                tab.Document.SetText(text);
+                tab.SaveCode = code;
+                tab.SaveLineEnd = code % 3;
+                Encoding encoding;
+                try
+                {
+                    encoding = (Encoding) this.Call("GetEncoding", code);
+                }
+                catch (NotSupportedException e)
+                {
+                    Assert.StartsWith(names[code] + " ", e.Message);
+                    Assert.False((bool) this.Call("SaveTab", tab, path));
+                    Assert.Contains(names[code], this.lastMessageBox);
+                    continue;
+                }
+                Assert.True((bool) this.Call("SaveTab", tab, path), names[code]);
+                byte[] expected = encoding.GetBytes(text.Replace("\n", lineEnds[code % 3]));
+                byte[] bom = new[] { 4, 6, 8, 10, 12 }.Contains(code) ? encoding.GetPreamble() : new byte[0];
+                Assert.Equal(bom.Concat(expected).ToArray(), File.ReadAllBytes(path));
+                tab.Document.SetText("");
+                Assert.True((bool) this.Call("ReadTab", tab, bom.Length > 0 ? -1 : code), names[code]);
+                Assert.Equal(text, tab.Document.Text);
+                Assert.Equal(code, tab.ReadCode);
+                Assert.Equal(code % 3, tab.ReadLineEnd);
+            }
+        }
+
+        [Fact]
+        public void OpenFromDialogDetectsEachFileAndSelectsAnOpenOne()
+        {
+            string sjis = this.Write("sjis.txt", "シフトJIS\r\n", Encoding.GetEncoding(932));
+            string euc = this.Write("euc.txt", "イーユーシー\n", Encoding.GetEncoding(51932));
+            string utf8 = this.Write("utf8.txt", "ユーティーエフ\r", new UTF8Encoding(true));
+            string utf16 = this.Write("utf16.txt", "ユニコード", new UnicodeEncoding(false, true));
+            foreach (string path in new[] { sjis, euc, utf8, utf16 })
+            {
+                this.Open(path);
+            }
+            Assert.Equal(5, this.Tabs.TabCount);
+            EditorTabPage tab = this.Open(euc);
+            Assert.Same(tab, this.Tab);
+            Assert.Equal(5, this.Tabs.TabCount);
+            Assert.Equal("イーユーシー\n", tab.Document.Text);
+            Assert.Equal(new[] { 0, 2, 4, 6 }, this.Tabs.TabPages.Cast<EditorTabPage>().Skip(1).Select(t => t.ReadCode));
+            Assert.Equal(new[] { 0, 2, 1, 0 }, this.Tabs.TabPages.Cast<EditorTabPage>().Skip(1).Select(t => t.ReadLineEnd));
+            Assert.Equal(-1, tab.SaveCode);
+            Assert.Equal("euc.txt - NEditor3", this.form.Text);
+            Assert.Null(this.Open(Path.Combine(this.dir, "missing.txt")));
+            Assert.Contains("missing.txt", this.lastMessageBox);
+            Assert.Same(tab, this.Tab);
+        }
+
+        [Fact]
+        public void DroppedFilesOpen()
+        {
+            string path = this.Write("drop.txt", "落とした", Encoding.UTF8);
+            DragEventArgs e = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { path }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.None);
+            this.Call("Form1_DragEnter", this.form, e);
+            Assert.Equal(DragDropEffects.Copy, e.Effect);
+            this.Call("Form1_DragDrop", this.form, e);
+            Assert.Equal(path, this.Tab.FilePath);
+        }
+
+        [Fact]
+        public void CommandLineFilesOpenOnShown()
+        {
+            string path = this.Write("arg.txt", "引数", Encoding.UTF8);
+            typeof(Form1).GetField("args", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(this.form, new[] { path });
+            this.Click("Form1_Shown");
+            Assert.Equal("引数", this.Tab.Document.Text);
+        }
+
+        [Fact]
+        public void HistoryMenusListFilesAndDropMissingOnes()
+        {
+            ToolStripMenuItem history = this.Item("mitHistory");
+            this.Click("mitHistory_DropDownOpening");
+            Assert.True(this.Item("mitHistoryNone").Available);
+            Assert.False(this.Item("mitHistory1").Available);
+            string[] paths = Enumerable.Range(0, 11).Select(i => this.Write(i + ".txt", "x", Encoding.ASCII)).ToArray();
+            foreach (string path in paths)
+            {
+                this.Open(path);
+            }
+            this.Click("tsbOpen_DropDownOpening");
+            Assert.Equal(paths[10], this.Get<ToolStripItem>("tsbHistory1").Text);
+            Assert.Equal(paths[1], this.Get<ToolStripItem>("tsbHistory10").Text);
+            Assert.False(this.Get<ToolStripItem>("tsbHistoryNone").Available);
+            File.Delete(paths[9]);
+            this.Click("mitHistoryItemsClick", this.Item("mitHistory2"));
+            Assert.Contains(paths[9], this.lastMessageBox);
+            Assert.DoesNotContain(paths[9], this.Options.HistoryFiles);
+            this.Click("mitTabClose_Click");
+            this.Click("mitHistoryItemsClick", this.Item("mitHistory1"));
+            Assert.Equal(paths[10], this.Tab.FilePath);
+            this.Options.History = false;
+            this.Open(paths[0]);
+            Assert.Equal(paths[10], this.Options.HistoryFiles[0]);
+        }
+
+        [Fact]
+        public void ReopenAsAnotherEncodingAndBackAsksWhenModified()
+        {
+            Assert.False(this.Item("mitCodeReopenShiftJIS").Available);
+            string path = this.Write("a.txt", "日本語", Encoding.GetEncoding(932));
+            this.Open(path);
+            Assert.True(this.Item("mitCodeReopen").Enabled);
+            Assert.True(this.Item("mitCodeReopenShiftJIS").Available);
+            this.Click("mitCodeReopenAuto_Click", this.Item("mitCodeReopenEUCJP"));
+            Assert.Equal(2, this.Tab.ReadCode);
+            Assert.NotEqual("日本語", this.Tab.Document.Text);
+            this.Click("mitCodeReopenAuto_Click", this.Item("mitCodeReopenAuto"));
+            Assert.Equal("日本語", this.Tab.Document.Text);
+            this.Type("x");
+            this.messageBoxAnswer = DialogResult.Cancel;
+            this.Click("mitReopen_Click");
+            Assert.Equal("x日本語", this.Tab.Document.Text);
+            this.messageBoxAnswer = DialogResult.OK;
+            this.Click("mitReopen_Click");
+            Assert.Equal("日本語", this.Tab.Document.Text);
+            this.Click("mitNew_Click");
+            Assert.False(this.Item("mitReopen").Enabled);
+            Assert.False(this.Item("mitCodeReopenShiftJIS").Available);
+        }
+
+        [Fact]
+        public void SaveCodeAndLineEndChecksFollowTheTab()
+        {
+            this.Click("mitCodeSaveOriginal_Click", this.Item("mitCodeSaveISO88591"));
+            this.Click("mitCodeLineOriginal_Click", this.Item("mitCodeLineLF"));
+            Assert.Equal(13, this.Tab.SaveCode);
+            Assert.Equal(2, this.Tab.SaveLineEnd);
+            Assert.True(this.Item("mitCodeSaveISO88591").Checked);
+            Assert.False(this.Item("mitCodeSaveShiftJIS").Checked);
+            this.Options.SaveCodeFixed = true;
+            this.Options.SaveCodeNumber = 4;
+            this.Click("mitNewText_Click");
+            Assert.Equal(4, this.Tab.SaveCode);
+            Assert.Equal(0, this.Tab.SaveLineEnd);
+            Assert.True(this.Item("mitCodeSaveUTF8BOM").Checked);
+            Assert.True(this.Item("mitCodeLineCRLF").Checked);
+            Assert.False(this.Item("mitCodeSaveISO88591").Checked);
+            this.Click("mitPreviousTab_Click");
+            Assert.True(this.Item("mitCodeSaveISO88591").Checked);
+            Assert.True(this.Item("mitCodeLineLF").Checked);
+        }
+
+        [Fact]
+        public void SaveAndSaveAllWriteModifiedFilesAndRecordHistory()
+        {
+            string a = this.Write("a.txt", "a", Encoding.ASCII), b = this.Write("b.txt", "b", Encoding.ASCII);
+            this.Open(a);
+            this.Type("1");
+            this.Click("mitSave_Click");
+            Assert.Equal("1a", File.ReadAllText(a));
+            Assert.False(this.Tab.Document.Modified);
+            this.Open(b);
+            this.Type("2");
+            this.Click("mitPreviousTab_Click");
+            this.Type("3");
+            this.Click("mitSaveAll_Click");
+            Assert.Equal("31a", File.ReadAllText(a));
+            Assert.Equal("2b", File.ReadAllText(b));
+            Assert.Equal(b, this.Options.HistoryFiles[0]);
+        }
+
+        [Fact]
+        public void ClosingAModifiedTabAsksAndTheNextTabFollowsTabCloseMove()
+        {
+            string path = this.Write("a.txt", "a", Encoding.ASCII);
+            this.Open(path);
+            this.Click("mitNew_Click");
+            this.Click("mitNew_Click");
+            this.Tabs.SelectedIndex = 1;
+            this.Type("x");
+            this.messageBoxAnswer = DialogResult.Cancel;
+            this.Click("mitTabClose_Click");
+            Assert.Equal(4, this.Tabs.TabCount);
+            Assert.Contains("保存しますか", this.lastMessageBox);
+            Assert.False((bool) this.Call("ConfirmCloseAll"));
+            this.messageBoxAnswer = DialogResult.Yes;
+            this.Click("mitTabClose_Click");
+            Assert.Equal("xa", File.ReadAllText(path));
+            Assert.Equal(3, this.Tabs.TabCount);
+            Assert.Equal(2, this.Tabs.SelectedIndex);
+            this.Options.TabCloseMove = 1;
+            this.Click("mitTabClose_Click");
+            Assert.Equal(1, this.Tabs.SelectedIndex);
+            this.Type("y");
+            this.messageBoxAnswer = DialogResult.No;
+            this.Click("mitTabCloseAll_Click");
+            Assert.Equal(1, this.Tabs.TabCount);
+            Assert.Equal("", this.Tab.Document.Text);
+        }
+
+        [Fact]
+        public void TabTextsShowFoldersPerTabFolderNameAndTabsWrapAround()
+        {
+            Directory.CreateDirectory(Path.Combine(this.dir, "x"));
+            string a = this.Write("a.txt", "a", Encoding.ASCII), b = this.Write(Path.Combine("x", "b.txt"), "b", Encoding.ASCII);
+            string xa = this.Write(Path.Combine("x", "a.txt"), "a", Encoding.ASCII);
+            this.Open(a);
+            this.Open(b);
+            this.Open(xa);
+            Assert.Equal(Path.Combine("x", "a.txt"), this.Tab.Text);
+            Assert.Equal("b.txt", this.Tabs.TabPages[2].Text);
+            this.Options.TabFolderName = 1;
+            this.Type("z");
+            Assert.Equal(Path.Combine("x", "a.txt") + " *", this.Tab.Text);
+            Assert.Equal(Path.Combine("x", "b.txt"), this.Tabs.TabPages[2].Text);
+            this.Options.TabFolderName = 2;
+            this.Type("z");
+            Assert.Equal("a.txt *", this.Tab.Text);
+            this.Click("mitAfterTab_Click");
+            Assert.Equal(0, this.Tabs.SelectedIndex);
+            this.Click("mitPreviousTab_Click");
+            Assert.Equal(3, this.Tabs.SelectedIndex);
+        }
+
+        [Fact]
+        public void DraggingATabMovesItAndDoubleClickClosesTheOneUnderThePointer()
+        {
+            this.Click("mitNew_Click");
+            EditorTabPage second = this.Tab;
+            System.Drawing.Rectangle first = this.Tabs.GetTabRect(0), last = this.Tabs.GetTabRect(1);
+            this.Call("tbcEditor_MouseDown", this.Tabs, new MouseEventArgs(MouseButtons.Left, 1, last.X + 5, last.Y + 5, 0));
+            this.Call("tbcEditor_MouseMove", this.Tabs, new MouseEventArgs(MouseButtons.Left, 0, first.X + 5, first.Y + 5, 0));
+            this.Call("tbcEditor_MouseUp", this.Tabs, new MouseEventArgs(MouseButtons.Left, 1, first.X + 5, first.Y + 5, 0));
+            Assert.Equal(0, this.Tabs.TabPages.IndexOf(second));
+            Cursor.Position = this.Tabs.PointToScreen(this.Tabs.GetTabRect(1).Location + new System.Drawing.Size(5, 5));
+            this.Click("tbcEditor_DoubleClick", this.Tabs);
+            Assert.Equal(1, this.Tabs.TabCount);
+            Assert.Same(second, this.Tab);
+        }
+
+        [Fact]
+        public void NewHtmlHasASkeleton()
+        {
+            this.Click("mitNewHTML_Click");
+            Assert.StartsWith("<!DOCTYPE html>\n<html", this.Tab.Document.Text);
+            Assert.Contains("<meta charset=\"shift_jis\">", this.Tab.Document.Text);
+            Assert.False(this.Tab.Document.Modified);
+        }
+    }
+}
