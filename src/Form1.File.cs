@@ -723,9 +723,14 @@ namespace NEditor3
                 return;
             }
             EditorTabPage previous = this.previousTab;
-            int index = this.tbcEditor.TabPages.IndexOf(tab);
-            this.tbcEditor.TabPages.Remove(this.dragTab);
-            this.tbcEditor.TabPages.Insert(index, this.dragTab);
+            int from = this.tbcEditor.TabPages.IndexOf(this.dragTab);
+            int to = this.tbcEditor.TabPages.IndexOf(tab);
+            for (int i = 0; i < Math.Abs(to - from); i++)
+            {
+                TabPage page = this.tbcEditor.TabPages[to < from ? to : this.tbcEditor.TabPages.IndexOf(this.dragTab) + 1];
+                this.tbcEditor.TabPages.Remove(page);
+                this.tbcEditor.TabPages.Insert(this.tbcEditor.TabPages.IndexOf(this.dragTab) + (to < from ? 1 + i : 0), page);
+            }
             this.tbcEditor.SelectedTab = this.dragTab;
             this.previousTab = previous;
         }

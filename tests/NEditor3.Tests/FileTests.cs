@@ -300,6 +300,7 @@ namespace NEditor3.Tests
             this.Call("tbcEditor_MouseMove", this.Tabs, new MouseEventArgs(MouseButtons.Left, 0, first.X + 5, first.Y + 5, 0));
             this.Call("tbcEditor_MouseUp", this.Tabs, new MouseEventArgs(MouseButtons.Left, 1, first.X + 5, first.Y + 5, 0));
             Assert.Equal(0, this.Tabs.TabPages.IndexOf(second));
+            Assert.True(second.Visible);
             Cursor.Position = this.Tabs.PointToScreen(this.Tabs.GetTabRect(1).Location + new System.Drawing.Size(5, 5));
             this.Click("tbcEditor_DoubleClick", this.Tabs);
             Assert.Equal(1, this.Tabs.TabCount);
