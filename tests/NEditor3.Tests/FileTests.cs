@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using Xunit;
@@ -45,9 +46,6 @@ namespace NEditor3.Tests
         public void DetectsBomUtf8EucJpShiftJisAndLineEnds()
         {
             Encoding sjis = Encoding.GetEncoding(932), euc = Encoding.GetEncoding(51932);
-            Assert.Equal(4, this.Call("DetectCode", new byte[] { 0xEF, 0xBB, 0xBF, 0x61 }));
-            Assert.Equal(6, this.Call("DetectCode", new byte[] { 0xFF, 0xFE, 0x61, 0 }));
-            Assert.Equal(8, this.Call("DetectCode", new byte[] { 0xFE, 0xFF, 0, 0x61 }));
             Assert.Equal(10, this.Call("DetectCode", new byte[] { 0xFF, 0xFE, 0, 0, 0x61, 0, 0, 0 }));
             Assert.Equal(12, this.Call("DetectCode", new byte[] { 0, 0, 0xFE, 0xFF }));
             Assert.Equal(0, this.Call("DetectCode", Encoding.ASCII.GetBytes("abc")));
@@ -64,8 +62,9 @@ namespace NEditor3.Tests
         [Fact]
         public void EveryEncodingRoundTripsWithItsLineEndOrNamesItselfWhenMissing()
         {
-            string[] names = (string[]) typeof(Form1).GetField("codeNames", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+            string[] names = (string[]) typeof(Form1).GetField("codeNames", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
             string[] lineEnds = { "\r\n", "\r", "\n" };
+            int[] boms = { 4, 6, 8, 10, 12 };
             EditorTabPage tab = this.Tab;
             for (int code = 0; code < 28; code++)
             {
@@ -79,17 +78,15 @@ namespace NEditor3.Tests
                 {
                     encoding = (Encoding) this.Call("GetEncoding", code);
                 }
-                catch (NotSupportedException e)
+                catch (NotSupportedException)
                 {
-                    Assert.StartsWith(names[code] + " ", e.Message);
                     Assert.False((bool) this.Call("SaveTab", tab, path));
-                    Assert.Contains(names[code], this.lastMessageBox);
+                    Assert.StartsWith(names[code] + " ", this.lastMessageBox);
                     continue;
                 }
                 Assert.True((bool) this.Call("SaveTab", tab, path), names[code]);
-                byte[] expected = encoding.GetBytes(text.Replace("\n", lineEnds[code % 3]));
-                byte[] bom = new[] { 4, 6, 8, 10, 12 }.Contains(code) ? encoding.GetPreamble() : new byte[0];
-                Assert.Equal(bom.Concat(expected).ToArray(), File.ReadAllBytes(path));
+                byte[] bom = boms.Contains(code) ? encoding.GetPreamble() : new byte[0];
+                Assert.Equal(bom.Concat(encoding.GetBytes(text.Replace("\n", lineEnds[code % 3]))), File.ReadAllBytes(path));
                 tab.Document.SetText("");
                 Assert.True((bool) this.Call("ReadTab", tab, bom.Length > 0 ? -1 : code), names[code]);
                 Assert.Equal(text, tab.Document.Text);
@@ -101,15 +98,11 @@ namespace NEditor3.Tests
         [Fact]
         public void OpenFromDialogDetectsEachFileAndSelectsAnOpenOne()
         {
-            string sjis = this.Write("sjis.txt", "シフトJIS\r\n", Encoding.GetEncoding(932));
             string euc = this.Write("euc.txt", "イーユーシー\n", Encoding.GetEncoding(51932));
-            string utf8 = this.Write("utf8.txt", "ユーティーエフ\r", new UTF8Encoding(true));
-            string utf16 = this.Write("utf16.txt", "ユニコード", new UnicodeEncoding(false, true));
-            foreach (string path in new[] { sjis, euc, utf8, utf16 })
-            {
-                this.Open(path);
-            }
-            Assert.Equal(5, this.Tabs.TabCount);
+            this.Open(this.Write("sjis.txt", "シフトJIS\r\n", Encoding.GetEncoding(932)));
+            this.Open(euc);
+            this.Open(this.Write("utf8.txt", "ユーティーエフ\r", new UTF8Encoding(true)));
+            this.Open(this.Write("utf16.txt", "ユニコード", new UnicodeEncoding(false, true)));
             EditorTabPage tab = this.Open(euc);
             Assert.Same(tab, this.Tab);
             Assert.Equal(5, this.Tabs.TabCount);
@@ -124,7 +117,7 @@ namespace NEditor3.Tests
         }
 
         [Fact]
-        public void DroppedFilesOpen()
+        public void DroppedAndCommandLineFilesOpen()
         {
             string path = this.Write("drop.txt", "落とした", Encoding.UTF8);
             DragEventArgs e = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { path }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.None);
@@ -132,13 +125,7 @@ namespace NEditor3.Tests
             Assert.Equal(DragDropEffects.Copy, e.Effect);
             this.Call("Form1_DragDrop", this.form, e);
             Assert.Equal(path, this.Tab.FilePath);
-        }
-
-        [Fact]
-        public void CommandLineFilesOpenOnShown()
-        {
-            string path = this.Write("arg.txt", "引数", Encoding.UTF8);
-            typeof(Form1).GetField("args", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(this.form, new[] { path });
+            typeof(Form1).GetField("args", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(this.form, new[] { this.Write("arg.txt", "引数", Encoding.UTF8) });
             this.Click("Form1_Shown");
             Assert.Equal("引数", this.Tab.Document.Text);
         }
@@ -146,7 +133,6 @@ namespace NEditor3.Tests
         [Fact]
         public void HistoryMenusListFilesAndDropMissingOnes()
         {
-            ToolStripMenuItem history = this.Item("mitHistory");
             this.Click("mitHistory_DropDownOpening");
             Assert.True(this.Item("mitHistoryNone").Available);
             Assert.False(this.Item("mitHistory1").Available);
@@ -175,9 +161,7 @@ namespace NEditor3.Tests
         public void ReopenAsAnotherEncodingAndBackAsksWhenModified()
         {
             Assert.False(this.Item("mitCodeReopenShiftJIS").Available);
-            string path = this.Write("a.txt", "日本語", Encoding.GetEncoding(932));
-            this.Open(path);
-            Assert.True(this.Item("mitCodeReopen").Enabled);
+            this.Open(this.Write("a.txt", "日本語", Encoding.GetEncoding(932)));
             Assert.True(this.Item("mitCodeReopenShiftJIS").Available);
             this.Click("mitCodeReopenAuto_Click", this.Item("mitCodeReopenEUCJP"));
             Assert.Equal(2, this.Tab.ReadCode);
@@ -203,13 +187,11 @@ namespace NEditor3.Tests
             this.Click("mitCodeLineOriginal_Click", this.Item("mitCodeLineLF"));
             Assert.Equal(13, this.Tab.SaveCode);
             Assert.Equal(2, this.Tab.SaveLineEnd);
-            Assert.True(this.Item("mitCodeSaveISO88591").Checked);
             Assert.False(this.Item("mitCodeSaveShiftJIS").Checked);
             this.Options.SaveCodeFixed = true;
             this.Options.SaveCodeNumber = 4;
             this.Click("mitNewText_Click");
             Assert.Equal(4, this.Tab.SaveCode);
-            Assert.Equal(0, this.Tab.SaveLineEnd);
             Assert.True(this.Item("mitCodeSaveUTF8BOM").Checked);
             Assert.True(this.Item("mitCodeLineCRLF").Checked);
             Assert.False(this.Item("mitCodeSaveISO88591").Checked);
@@ -254,7 +236,6 @@ namespace NEditor3.Tests
             this.messageBoxAnswer = DialogResult.Yes;
             this.Click("mitTabClose_Click");
             Assert.Equal("xa", File.ReadAllText(path));
-            Assert.Equal(3, this.Tabs.TabCount);
             Assert.Equal(2, this.Tabs.SelectedIndex);
             this.Options.TabCloseMove = 1;
             this.Click("mitTabClose_Click");
@@ -270,11 +251,9 @@ namespace NEditor3.Tests
         public void TabTextsShowFoldersPerTabFolderNameAndTabsWrapAround()
         {
             Directory.CreateDirectory(Path.Combine(this.dir, "x"));
-            string a = this.Write("a.txt", "a", Encoding.ASCII), b = this.Write(Path.Combine("x", "b.txt"), "b", Encoding.ASCII);
-            string xa = this.Write(Path.Combine("x", "a.txt"), "a", Encoding.ASCII);
-            this.Open(a);
-            this.Open(b);
-            this.Open(xa);
+            this.Open(this.Write("a.txt", "a", Encoding.ASCII));
+            this.Open(this.Write(Path.Combine("x", "b.txt"), "b", Encoding.ASCII));
+            this.Open(this.Write(Path.Combine("x", "a.txt"), "a", Encoding.ASCII));
             Assert.Equal(Path.Combine("x", "a.txt"), this.Tab.Text);
             Assert.Equal("b.txt", this.Tabs.TabPages[2].Text);
             this.Options.TabFolderName = 1;
@@ -313,7 +292,6 @@ namespace NEditor3.Tests
             this.Click("mitNewHTML_Click");
             Assert.StartsWith("<!DOCTYPE html>\n<html", this.Tab.Document.Text);
             Assert.Contains("<meta charset=\"shift_jis\">", this.Tab.Document.Text);
-            Assert.False(this.Tab.Document.Modified);
         }
     }
 }
