@@ -152,6 +152,8 @@ namespace NEditor3
                 this.Bounds = this.settings.WindowBounds;
             }
             this.ApplySettings();
+            this.ShowLeftPane();
+            this.ShowStartFolder();
         }
 
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
