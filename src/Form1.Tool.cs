@@ -120,8 +120,9 @@ namespace NEditor3
                 this.pnlMain.Controls.Add(this.tbxFileMemo);
             }
             this.SaveFileMemo();
-            this.mitViewFileMemo.Checked = this.tbxFileMemo.Visible = this.settings.UseFilememo && this.settings.FileMemo;
-            this.fileMemoPath = this.tbxFileMemo.Visible && this.CurrentTab != null ? this.CurrentTab.FilePath : null;
+            bool show = this.settings.UseFilememo && this.settings.FileMemo;
+            this.mitViewFileMemo.Checked = this.tbxFileMemo.Visible = show;
+            this.fileMemoPath = show && this.CurrentTab != null ? this.CurrentTab.FilePath : null;
             this.tbxFileMemo.Enabled = this.fileMemoPath != null;
             this.tbxFileMemo.Text = "";
             FileSystemObject fso = new FileSystemObject();
