@@ -99,6 +99,7 @@ namespace NEditor3
                 this.ShowMessage("フォルダを読めません: " + this.openFileFolder);
             }
             this.lvwOpenFile.EndUpdate();
+            this.lvwOpenFile_SizeChanged(this.lvwOpenFile, EventArgs.Empty);
             this.tbxOpenFileNowFolder.Text = this.openFileFolder;
             this.openFileStarAddShowing = true;
             this.cbxOpenFileStarAdd.Checked = this.settings.StarFolders.Contains(this.openFileFolder);
