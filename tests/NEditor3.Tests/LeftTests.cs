@@ -108,14 +108,16 @@ namespace NEditor3.Tests
             Button back = this.Get<Button>("btnBackFolder");
             Button forward = this.Get<Button>("btnPreviousFolder");
             this.Start(this.top);
-            Assert.False(back.Enabled);
             this.DoubleClick("a");
             this.DoubleClick("c");
             this.Click("btnBackFolder_Click");
             this.Click("btnBackFolder_Click");
             Assert.Equal(this.top, this.NowFolder);
+            this.Click("btnBackFolder_Click");
+            Assert.Equal("", this.NowFolder);
             Assert.False(back.Enabled);
             Assert.True(forward.Enabled);
+            this.Click("btnPreviousFolder_Click");
             this.Click("btnPreviousFolder_Click");
             Assert.Equal(Path.Combine(this.top, "a"), this.NowFolder);
             Assert.True(forward.Enabled);
