@@ -399,6 +399,11 @@ namespace NEditor3
         public Form1(string[] args)
         {
             this.InitializeComponent();
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                // Monoの下のToolStripPanelは自動サイズだと二段目 (ステータスバー) の高さを含めない
+                this.toolStripContainer.BottomToolStripPanel.AutoSize = false;
+            }
             this.args = args;
         }
 
