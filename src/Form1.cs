@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -401,8 +402,29 @@ namespace NEditor3
             this.InitializeComponent();
             if (Type.GetType("Mono.Runtime") != null)
             {
-                // Monoの下のToolStripPanelは自動サイズだと二段目 (ステータスバー) の高さを含めない
+                // Monoの下のToolStripPanelは二段目を並べず、ToolStripTextBoxは幅が0になり、
+                // システムの描画はメニューのチェックを描かない
                 this.toolStripContainer.BottomToolStripPanel.AutoSize = false;
+                this.toolStripContainer.BottomToolStripPanel.Height = this.tstSearch.Height + this.sstMain.Height;
+                this.tstSearch.Location = new Point(0, 0);
+                this.sstMain.Location = new Point(0, this.tstSearch.Height);
+                this.tstbSearch.Control.MinimumSize = new Size(200, 0);
+                this.tstbReplace.Control.MinimumSize = new Size(100, 0);
+                this.mstMain.RenderMode = ToolStripRenderMode.Professional;
+                Stack<ToolStripItemCollection> menus = new Stack<ToolStripItemCollection>();
+                menus.Push(this.mstMain.Items);
+                while (menus.Count > 0)
+                {
+                    foreach (ToolStripItem item in menus.Pop())
+                    {
+                        ToolStripMenuItem menu = item as ToolStripMenuItem;
+                        if (menu != null && menu.HasDropDownItems)
+                        {
+                            menu.DropDown.RenderMode = ToolStripRenderMode.Professional;
+                            menus.Push(menu.DropDownItems);
+                        }
+                    }
+                }
             }
             this.args = args;
         }
