@@ -2635,6 +2635,7 @@ namespace NEditor3
             cmsEditorSearchSelectText.ShortcutKeyDisplayString = "Ctrl+F3";
             cmsEditorSearchSelectText.Size = new Size(254, 22);
             cmsEditorSearchSelectText.Text = "選択文字列を検索(&F)";
+            cmsEditorSearchSelectText.Click += new EventHandler(mitSearchSelectedText_Click);
             cmsEditorSelectAll.Name = "cmsEditorSelectAll";
             cmsEditorSelectAll.ShortcutKeyDisplayString = "Ctrl+A";
             cmsEditorSelectAll.Size = new Size(254, 22);
