@@ -182,7 +182,7 @@ namespace NEditor3.Tests
             Assert.Equal(1, list.SelectedIndex);
             this.Click("btnLeftDelete_Click");
             Assert.Equal(new[] { "saved" }, settings.FixedPhrases);
-            Assert.Equal(1, list.Items.Count);
+            Assert.Single(list.Items);
             left.SelectedIndex = 0;
             Assert.False(this.Get<Button>("btnLeftAdd").Visible);
         }
