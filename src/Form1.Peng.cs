@@ -218,25 +218,7 @@ namespace NEditor3
         private void InsertFile(string path)
         {
             byte[] data = File.ReadAllBytes(path);
-            this.InsertText(DecodeText(data));
-        }
-
-        /// <summary>
-        /// BOM、正しい UTF-8、それ以外は Shift_JIS として読む
-        /// </summary>
-        private static string DecodeText(byte[] data)
-        {
-            using (StreamReader reader = new StreamReader(new MemoryStream(data), new UTF8Encoding(false, true), true))
-            {
-                try
-                {
-                    return reader.ReadToEnd();
-                }
-                catch (DecoderFallbackException)
-                {
-                    return Encoding.GetEncoding(932).GetString(data);
-                }
-            }
+            this.InsertText(GetEncoding(DetectCode(data)).GetString(data).TrimStart('\uFEFF'));
         }
 
         private void mitInsertFile_Click(object sender, EventArgs e)
