@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
+using System.Text;
 using System.Text.RegularExpressions;
 
 namespace NEditor3
@@ -18,6 +20,32 @@ namespace NEditor3
         public List<KeyValuePair<Color, Regex>> Rules = new List<KeyValuePair<Color, Regex>>();
 
         /// <summary>Reads a .n3e file (Shift_JIS); null when its first line is not ver.1.</summary>
-        public static Emphasis Load(string path) { throw new NotImplementedException(); }
+        public static Emphasis Load(string path)
+        {
+            using (StreamReader sr = new StreamReader(path, Encoding.GetEncoding("shift_jis")))
+            {
+                if (sr.ReadLine() != "ver.1")
+                {
+                    return null;
+                }
+                sr.ReadLine();
+                sr.ReadLine();
+                Emphasis emphasis = new Emphasis { FileName = Path.GetFileName(path) };
+                emphasis.Name = sr.ReadLine();
+                emphasis.Version = sr.ReadLine();
+                emphasis.Extensions = (sr.ReadLine() ?? "").Split(',');
+                emphasis.Comment = sr.ReadLine();
+                string line;
+                while ((line = sr.ReadLine()) != null)
+                {
+                    int tab = line.IndexOf('\t');
+                    if (tab > 0)
+                    {
+                        emphasis.Rules.Add(new KeyValuePair<Color, Regex>(ColorTranslator.FromHtml(line.Substring(0, tab)), new Regex(line.Substring(tab + 1))));
+                    }
+                }
+                return emphasis;
+            }
+        }
     }
 }
