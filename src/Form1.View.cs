@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 
 namespace NEditor3
@@ -31,7 +30,7 @@ namespace NEditor3
             }
             this.mitEmphasisNone.Click -= this.mitEmphasisItems_Click;
             this.mitEmphasisNone.Click += this.mitEmphasisItems_Click;
-            string folder = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+            string folder = AppDomain.CurrentDomain.BaseDirectory;
             foreach (string name in this.settings.EmphasisFiles)
             {
                 string path = Path.Combine(folder, name);
