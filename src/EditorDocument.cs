@@ -145,6 +145,10 @@ namespace NEditor3
                     {
                         moved.Add(star + delta);
                     }
+                    else if (star <= endLine + delta)
+                    {
+                        moved.Add(star);
+                    }
                 }
                 this.stars = moved;
             }

@@ -29,12 +29,12 @@ namespace NEditor3
             this.tbxInput.Text = text;
             this.tbxInput.UseSystemPasswordChar = password;
             this.btnOK.DialogResult = DialogResult.OK;
-            this.btnOK.Location = new Point(116, 62);
-            this.btnOK.Size = new Size(75, 23);
+            this.btnOK.Location = new Point(96, 62);
+            this.btnOK.Size = new Size(85, 23);
             this.btnOK.Text = "OK";
             this.btnCancel.DialogResult = DialogResult.Cancel;
-            this.btnCancel.Location = new Point(197, 62);
-            this.btnCancel.Size = new Size(75, 23);
+            this.btnCancel.Location = new Point(187, 62);
+            this.btnCancel.Size = new Size(85, 23);
             this.btnCancel.Text = "キャンセル";
             this.AcceptButton = this.btnOK;
             this.CancelButton = this.btnCancel;

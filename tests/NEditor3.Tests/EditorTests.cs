@@ -125,6 +125,9 @@ namespace NEditor3.Tests
             Assert.True(document.IsStarred(3));
             document.ToggleStar(3);
             Assert.False(document.IsStarred(3));
+            document.ToggleStar(2);
+            document.Replace(document.GetOffset(1, 0), 3, "\ta\n\tc", "インデント");
+            Assert.True(document.IsStarred(2));
         }
     }
 }
