@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -399,6 +400,32 @@ namespace NEditor3
         public Form1(string[] args)
         {
             this.InitializeComponent();
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                // Monoの下のToolStripPanelは二段目を並べず、ToolStripTextBoxは幅が0になり、
+                // システムの描画はメニューのチェックを描かない
+                this.toolStripContainer.BottomToolStripPanel.AutoSize = false;
+                this.toolStripContainer.BottomToolStripPanel.Height = this.tstSearch.Height + this.sstMain.Height;
+                this.tstSearch.Location = new Point(0, 0);
+                this.sstMain.Location = new Point(0, this.tstSearch.Height);
+                this.tstbSearch.Control.MinimumSize = new Size(200, 0);
+                this.tstbReplace.Control.MinimumSize = new Size(100, 0);
+                this.mstMain.RenderMode = ToolStripRenderMode.Professional;
+                Stack<ToolStripItemCollection> menus = new Stack<ToolStripItemCollection>();
+                menus.Push(this.mstMain.Items);
+                while (menus.Count > 0)
+                {
+                    foreach (ToolStripItem item in menus.Pop())
+                    {
+                        ToolStripMenuItem menu = item as ToolStripMenuItem;
+                        if (menu != null && menu.HasDropDownItems)
+                        {
+                            menu.DropDown.RenderMode = ToolStripRenderMode.Professional;
+                            menus.Push(menu.DropDownItems);
+                        }
+                    }
+                }
+            }
             this.args = args;
         }
 
@@ -2635,6 +2662,7 @@ namespace NEditor3
             cmsEditorSearchSelectText.ShortcutKeyDisplayString = "Ctrl+F3";
             cmsEditorSearchSelectText.Size = new Size(254, 22);
             cmsEditorSearchSelectText.Text = "選択文字列を検索(&F)";
+            cmsEditorSearchSelectText.Click += new EventHandler(mitSearchSelectedText_Click);
             cmsEditorSelectAll.Name = "cmsEditorSelectAll";
             cmsEditorSelectAll.ShortcutKeyDisplayString = "Ctrl+A";
             cmsEditorSelectAll.Size = new Size(254, 22);
