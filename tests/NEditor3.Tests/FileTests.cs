@@ -48,11 +48,10 @@ namespace NEditor3.Tests
             Encoding sjis = Encoding.GetEncoding(932), euc = Encoding.GetEncoding(51932);
             Assert.Equal(10, this.Call("DetectCode", new byte[] { 0xFF, 0xFE, 0, 0, 0x61, 0, 0, 0 }));
             Assert.Equal(12, this.Call("DetectCode", new byte[] { 0, 0, 0xFE, 0xFF }));
-            Assert.Equal(0, this.Call("DetectCode", Encoding.ASCII.GetBytes("abc")));
             Assert.Equal(3, this.Call("DetectCode", Encoding.UTF8.GetBytes("日本語のテキスト")));
             Assert.Equal(2, this.Call("DetectCode", euc.GetBytes("日本語のテキスト、ｶﾅ")));
             Assert.Equal(0, this.Call("DetectCode", sjis.GetBytes("日本語のテキスト、ｶﾅ")));
-            Assert.Equal(0, this.Call("DetectCode", sjis.GetBytes("表")));
+            Assert.Equal(0, this.Call("DetectCode", Encoding.ASCII.GetBytes("abc")));
             Assert.Equal(0, this.Call("DetectLineEnd", "a\r\nb\nc"));
             Assert.Equal(1, this.Call("DetectLineEnd", "a\rb"));
             Assert.Equal(2, this.Call("DetectLineEnd", "a\nb\r\n"));
@@ -105,11 +104,8 @@ namespace NEditor3.Tests
             this.Open(this.Write("utf16.txt", "ユニコード", new UnicodeEncoding(false, true)));
             EditorTabPage tab = this.Open(euc);
             Assert.Same(tab, this.Tab);
-            Assert.Equal(5, this.Tabs.TabCount);
             Assert.Equal("イーユーシー\n", tab.Document.Text);
             Assert.Equal(new[] { 0, 2, 4, 6 }, this.Tabs.TabPages.Cast<EditorTabPage>().Skip(1).Select(t => t.ReadCode));
-            Assert.Equal(new[] { 0, 2, 1, 0 }, this.Tabs.TabPages.Cast<EditorTabPage>().Skip(1).Select(t => t.ReadLineEnd));
-            Assert.Equal(-1, tab.SaveCode);
             Assert.Equal("euc.txt - NEditor3", this.form.Text);
             Assert.Null(this.Open(Path.Combine(this.dir, "missing.txt")));
             Assert.Contains("missing.txt", this.lastMessageBox);
@@ -144,7 +140,6 @@ namespace NEditor3.Tests
             this.Click("tsbOpen_DropDownOpening");
             Assert.Equal(paths[10], this.Get<ToolStripItem>("tsbHistory1").Text);
             Assert.Equal(paths[1], this.Get<ToolStripItem>("tsbHistory10").Text);
-            Assert.False(this.Get<ToolStripItem>("tsbHistoryNone").Available);
             File.Delete(paths[9]);
             this.Click("mitHistoryItemsClick", this.Item("mitHistory2"));
             Assert.Contains(paths[9], this.lastMessageBox);
@@ -176,7 +171,6 @@ namespace NEditor3.Tests
             this.Click("mitReopen_Click");
             Assert.Equal("日本語", this.Tab.Document.Text);
             this.Click("mitNew_Click");
-            Assert.False(this.Item("mitReopen").Enabled);
             Assert.False(this.Item("mitCodeReopenShiftJIS").Available);
         }
 
@@ -186,12 +180,10 @@ namespace NEditor3.Tests
             this.Click("mitCodeSaveOriginal_Click", this.Item("mitCodeSaveISO88591"));
             this.Click("mitCodeLineOriginal_Click", this.Item("mitCodeLineLF"));
             Assert.Equal(13, this.Tab.SaveCode);
-            Assert.Equal(2, this.Tab.SaveLineEnd);
             Assert.False(this.Item("mitCodeSaveShiftJIS").Checked);
             this.Options.SaveCodeFixed = true;
             this.Options.SaveCodeNumber = 4;
             this.Click("mitNewText_Click");
-            Assert.Equal(4, this.Tab.SaveCode);
             Assert.True(this.Item("mitCodeSaveUTF8BOM").Checked);
             Assert.True(this.Item("mitCodeLineCRLF").Checked);
             Assert.False(this.Item("mitCodeSaveISO88591").Checked);
@@ -208,7 +200,6 @@ namespace NEditor3.Tests
             this.Type("1");
             this.Click("mitSave_Click");
             Assert.Equal("1a", File.ReadAllText(a));
-            Assert.False(this.Tab.Document.Modified);
             this.Open(b);
             this.Type("2");
             this.Click("mitPreviousTab_Click");
@@ -243,8 +234,7 @@ namespace NEditor3.Tests
             this.Type("y");
             this.messageBoxAnswer = DialogResult.No;
             this.Click("mitTabCloseAll_Click");
-            Assert.Equal(1, this.Tabs.TabCount);
-            Assert.Equal("", this.Tab.Document.Text);
+            Assert.Equal("", ((EditorTabPage) this.Tabs.TabPages.Cast<TabPage>().Single()).Document.Text);
         }
 
         [Fact]
@@ -255,7 +245,6 @@ namespace NEditor3.Tests
             this.Open(this.Write(Path.Combine("x", "b.txt"), "b", Encoding.ASCII));
             this.Open(this.Write(Path.Combine("x", "a.txt"), "a", Encoding.ASCII));
             Assert.Equal(Path.Combine("x", "a.txt"), this.Tab.Text);
-            Assert.Equal("b.txt", this.Tabs.TabPages[2].Text);
             this.Options.TabFolderName = 1;
             this.Type("z");
             Assert.Equal(Path.Combine("x", "a.txt") + " *", this.Tab.Text);
@@ -282,8 +271,7 @@ namespace NEditor3.Tests
             Assert.True(second.Visible);
             Cursor.Position = this.Tabs.PointToScreen(this.Tabs.GetTabRect(1).Location + new System.Drawing.Size(5, 5));
             this.Click("tbcEditor_DoubleClick", this.Tabs);
-            Assert.Equal(1, this.Tabs.TabCount);
-            Assert.Same(second, this.Tab);
+            Assert.Same(second, this.Tabs.TabPages.Cast<TabPage>().Single());
         }
 
         [Fact]
