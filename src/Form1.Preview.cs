@@ -1,47 +1,259 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Printing;
 using System.Windows.Forms;
 
 namespace NEditor3
 {
     public partial class Form1
     {
+        private WebBrowser webPreview;
+        private Splitter splPreview;
+
+        /// <summary>
+        /// 最後にプレビューを更新したときの文章
+        /// </summary>
+        private string previewText;
+
         /// <summary>
         /// 表示中のHTMLプレビューを現在のタブのファイルにする
         /// </summary>
         private void ShowPreview()
         {
+            if (this.webPreview == null || this.CurrentTab == null)
+            {
+                return;
+            }
+            this.previewText = this.CurrentTab.Document.Text;
+            if (this.CurrentTab.FilePath == null)
+            {
+                this.webPreview.Navigate("about:blank");
+            }
+            else
+            {
+                this.webPreview.Navigate(new Uri(this.CurrentTab.FilePath));
+            }
+        }
+
+        /// <summary>
+        /// HTMLプレビューを更新する。自動的に保存がオンならファイルのあるタブを先に保存する
+        /// </summary>
+        private void RefreshPreview()
+        {
+            if (this.webPreview == null)
+            {
+                return;
+            }
+            EditorTabPage tab = this.CurrentTab;
+            if (this.mitViewHTMLPreviewAutoSave.Checked && tab.FilePath != null && tab.Document.Modified)
+            {
+                this.SaveTab(tab, tab.FilePath);
+            }
+            this.ShowPreview();
+        }
+
+        /// <summary>
+        /// プレビューペインを parent の dock 側に出す。同じ所に出ていれば消す
+        /// </summary>
+        private void TogglePreview(Control parent, DockStyle dock)
+        {
+            bool shown = this.webPreview != null && this.webPreview.Parent == parent;
+            if (this.webPreview != null)
+            {
+                this.webPreview.Parent.Controls.Remove(this.splPreview);
+                this.webPreview.Parent.Controls.Remove(this.webPreview);
+                this.webPreview.Dispose();
+                this.splPreview.Dispose();
+                this.webPreview = null;
+                this.splPreview = null;
+            }
+            if (!shown)
+            {
+                this.splPreview = new Splitter();
+                this.splPreview.Dock = dock;
+                this.webPreview = new WebBrowser();
+                this.webPreview.Dock = dock;
+                this.webPreview.Size = new Size(parent.Width / 2, parent.Height / 2);
+                parent.Controls.Add(this.splPreview);
+                parent.Controls.Add(this.webPreview);
+                this.ShowPreview();
+            }
+            this.mitViewHTMLPreviewBottom.Checked = this.webPreview != null && this.webPreview.Parent == this.pnlRightBase;
+            this.mitViewHTMLPreviewRight.Checked = this.webPreview != null && this.webPreview.Parent == this.pnlTop;
+        }
+
+        /// <summary>
+        /// HTMLプレビューの設定をメニューとタイマーに反映する
+        /// </summary>
+        private void ApplyPreviewSettings()
+        {
+            this.mitViewHTMLPreviewAutoSave.Checked = this.settings.HTMLPreviewAutoSave;
+            this.mitViewHTMLPreviewAutoRefresh.Checked = this.settings.HTMLPreviewAutoRefresh;
+            this.mitViewHTMLPreviewAutoRefreshTime.Text = string.Format("自動的に更新するまでの時間：{0}秒(&T)", this.settings.HTMLPreviewAutoRefreshTime);
+            this.timerHTMLPreviewAutoRefreshTime.Interval = this.settings.HTMLPreviewAutoRefreshTime * 1000;
+            this.timerHTMLPreviewAutoRefreshTime.Enabled = this.settings.HTMLPreviewAutoRefresh;
+        }
+
+        /// <summary>
+        /// 自動的に更新するまでの秒数を設定する。1以上の整数でなければメッセージ
+        /// </summary>
+        private void SetPreviewAutoRefreshTime(string text)
+        {
+            int seconds;
+            if (!int.TryParse(text, out seconds) || seconds < 1)
+            {
+                this.ShowMessageBox("1以上の秒数を入力してください。");
+                return;
+            }
+            this.settings.HTMLPreviewAutoRefreshTime = seconds;
+            this.ApplyPreviewSettings();
+        }
+
+        /// <summary>
+        /// 文章を幅で折り返し、高さに入る行数ずつのページに分ける
+        /// </summary>
+        private static List<List<string>> BreakPages(Graphics graphics, Font font, string text, SizeF size)
+        {
+            int lineCount = Math.Max(1, (int) (size.Height / font.GetHeight(graphics)));
+            List<List<string>> pages = new List<List<string>>();
+            List<string> page = null;
+            foreach (string line in text.Replace("\t", "    ").Split('\n'))
+            {
+                string rest = line;
+                do
+                {
+                    int length = FitPrintLine(graphics, font, rest, size.Width);
+                    if (page == null || page.Count == lineCount)
+                    {
+                        page = new List<string>();
+                        pages.Add(page);
+                    }
+                    page.Add(rest.Substring(0, length));
+                    rest = rest.Substring(length);
+                }
+                while (rest.Length > 0);
+            }
+            return pages;
+        }
+
+        /// <summary>
+        /// 幅に入る先頭の文字数 (1文字は必ず入れる)
+        /// </summary>
+        private static int FitPrintLine(Graphics graphics, Font font, string text, float width)
+        {
+            int low = Math.Min(1, text.Length);
+            int high = text.Length;
+            while (low < high)
+            {
+                int middle = (low + high + 1) / 2;
+                if (graphics.MeasureString(text.Substring(0, middle), font, PointF.Empty, StringFormat.GenericTypographic).Width <= width)
+                {
+                    low = middle;
+                }
+                else
+                {
+                    high = middle - 1;
+                }
+            }
+            return low;
+        }
+
+        /// <summary>
+        /// タブの文章をエディタのフォントで印刷する PrintDocument
+        /// </summary>
+        private PrintDocument CreatePrintDocument(EditorTabPage tab)
+        {
+            PrintDocument document = new PrintDocument();
+            Font font = new Font(this.settings.FontName, this.settings.FontSize);
+            string text = tab.Document.Text;
+            List<List<string>> pages = null;
+            int pageIndex = 0;
+            document.DocumentName = tab.FileName;
+            document.BeginPrint += (sender, e) =>
+            {
+                pages = null;
+                pageIndex = 0;
+            };
+            document.PrintPage += (sender, e) =>
+            {
+                if (pages == null)
+                {
+                    pages = BreakPages(e.Graphics, font, text, e.MarginBounds.Size);
+                }
+                float y = e.MarginBounds.Top;
+                foreach (string line in pages[pageIndex])
+                {
+                    e.Graphics.DrawString(line, font, Brushes.Black, e.MarginBounds.Left, y, StringFormat.GenericTypographic);
+                    y += font.GetHeight(e.Graphics);
+                }
+                pageIndex++;
+                e.HasMorePages = pageIndex < pages.Count;
+            };
+            document.Disposed += (sender, e) => font.Dispose();
+            return document;
         }
 
         private void mitPrint_Click(object sender, EventArgs e)
         {
+            if (PrinterSettings.InstalledPrinters.Count == 0)
+            {
+                this.ShowMessageBox("プリンタがインストールされていません。");
+                return;
+            }
+            using (PrintDocument document = this.CreatePrintDocument(this.CurrentTab))
+            {
+                this.printDialog.Document = document;
+                if (this.printDialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    this.printPreviewDialog.Document = document;
+                    this.printPreviewDialog.ShowDialog(this);
+                }
+            }
         }
 
         private void mitViewHTMLPreviewAutoRefreshTime_Click(object sender, EventArgs e)
         {
+            string text = InputDialog.Show(this, "NEditor3", "自動的に更新するまでの時間 (秒)", this.settings.HTMLPreviewAutoRefreshTime.ToString(), false);
+            if (text != null)
+            {
+                this.SetPreviewAutoRefreshTime(text);
+            }
         }
 
         private void mitViewHTMLPreviewAutoRefresh_Click(object sender, EventArgs e)
         {
+            this.settings.HTMLPreviewAutoRefresh = !this.settings.HTMLPreviewAutoRefresh;
+            this.ApplyPreviewSettings();
         }
 
         private void mitViewHTMLPreviewAutoSave_Click(object sender, EventArgs e)
         {
+            this.settings.HTMLPreviewAutoSave = !this.settings.HTMLPreviewAutoSave;
+            this.ApplyPreviewSettings();
         }
 
         private void mitViewHTMLPreviewBottom_Click(object sender, EventArgs e)
         {
+            this.TogglePreview(this.pnlRightBase, DockStyle.Bottom);
         }
 
         private void mitViewHTMLPreviewRefresh_Click(object sender, EventArgs e)
         {
+            this.RefreshPreview();
         }
 
         private void mitViewHTMLPreviewRight_Click(object sender, EventArgs e)
         {
+            this.TogglePreview(this.pnlTop, DockStyle.Right);
         }
 
         private void timerHTMLPreviewAutoRefreshTime_Tick(object sender, EventArgs e)
         {
+            if (this.CurrentTab != null && this.CurrentTab.Document.Text != this.previewText)
+            {
+                this.RefreshPreview();
+            }
         }
     }
 }
