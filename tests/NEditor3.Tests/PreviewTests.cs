@@ -1,0 +1,108 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace NEditor3.Tests
+{
+    public class PreviewTests : FormTest
+    {
+        [Fact]
+        public void PagesHoldTheWrappedLinesThatFit()
+        {
+            using (Bitmap bitmap = new Bitmap(10, 10))
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            using (Font font = new Font(FontFamily.GenericMonospace, 10))
+            {
+                float height = font.GetHeight(graphics);
+                string longLine = new string('あ', 50);
+                string text = string.Join("\n", Enumerable.Range(1, 20).Select(i => "行" + i)) + "\n\n" + longLine;
+                List<List<string>> pages = (List<List<string>>) this.Call("BreakPages", graphics, font, text, new SizeF(200, height * 8.5f));
+                List<string> lines = pages.SelectMany(page => page).ToList();
+                Assert.All(pages.Take(pages.Count - 1), page => Assert.Equal(8, page.Count));
+                Assert.Equal(Enumerable.Range(1, 20).Select(i => "行" + i), lines.Take(20));
+                Assert.Equal("", lines[20]);
+                Assert.Equal(longLine, string.Concat(lines.Skip(21)));
+                Assert.True(lines.Count > 23);
+                Assert.All(lines.Skip(21), line => Assert.True(graphics.MeasureString(line, font, PointF.Empty, StringFormat.GenericTypographic).Width <= 200));
+            }
+        }
+
+        [Fact]
+        public void PrintDocumentPrintsTheTabOverPages()
+        {
+            this.View.ReplaceSelection(string.Join("\n", Enumerable.Range(1, 120)), "入力");
+            int pages = 0;
+            using (PrintDocument document = (PrintDocument) this.Call("CreatePrintDocument", this.Tab))
+            using (Bitmap bitmap = new Bitmap(850, 1100))
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            {
+                MethodInfo onPrintPage = typeof(PrintDocument).GetMethod("OnPrintPage", BindingFlags.Instance | BindingFlags.NonPublic);
+                typeof(PrintDocument).GetMethod("OnBeginPrint", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(document, new object[] { new PrintEventArgs() });
+                PrintPageEventArgs args;
+                do
+                {
+                    args = new PrintPageEventArgs(graphics, new Rectangle(100, 100, 650, 900), new Rectangle(0, 0, 850, 1100), new PageSettings());
+                    onPrintPage.Invoke(document, new object[] { args });
+                    pages++;
+                }
+                while (args.HasMorePages);
+            }
+            Assert.InRange(pages, 2, 4);
+        }
+
+        [Fact]
+        public void PrintWithoutPrinterGivesMessage()
+        {
+            if (PrinterSettings.InstalledPrinters.Count > 0)
+            {
+                return;
+            }
+            this.Click("mitPrint_Click");
+            Assert.Equal("プリンタがインストールされていません。", this.lastMessageBox);
+        }
+
+        [Fact]
+        public void PreviewPanesOpenBelowAndRightAndClose()
+        {
+            this.Click("mitViewHTMLPreviewBottom_Click");
+            WebBrowser browser = this.Get<WebBrowser>("webPreview");
+            Assert.Same(this.Get<Panel>("pnlRightBase"), browser.Parent);
+            Assert.Equal(DockStyle.Bottom, browser.Dock);
+            Assert.True(this.Get<ToolStripMenuItem>("mitViewHTMLPreviewBottom").Checked);
+            this.Click("mitViewHTMLPreviewRight_Click");
+            browser = this.Get<WebBrowser>("webPreview");
+            Assert.Same(this.Get<Panel>("pnlTop"), browser.Parent);
+            Assert.Equal(DockStyle.Right, this.Get<Splitter>("splPreview").Dock);
+            Assert.False(this.Get<ToolStripMenuItem>("mitViewHTMLPreviewBottom").Checked);
+            this.Click("mitViewHTMLPreviewRight_Click");
+            Assert.Null(this.Get<WebBrowser>("webPreview"));
+            Assert.Single(this.Get<Panel>("pnlTop").Controls);
+        }
+
+        [Fact]
+        public void AutoRefreshSavesTheChangedFile()
+        {
+            string path = Path.Combine(this.dir, "a.html");
+            this.Tab.FilePath = path;
+            this.View.ReplaceSelection("<p>1</p>", "入力");
+            this.Click("mitViewHTMLPreviewBottom_Click");
+            this.Click("mitViewHTMLPreviewAutoSave_Click");
+            this.Click("mitViewHTMLPreviewAutoRefresh_Click");
+            this.Call("SetPreviewAutoRefreshTime", "2");
+            Timer timer = this.Get<Timer>("timerHTMLPreviewAutoRefreshTime");
+            Assert.True(timer.Enabled);
+            Assert.Equal(2000, timer.Interval);
+            Assert.Equal("自動的に更新するまでの時間：2秒(&T)", this.Get<ToolStripMenuItem>("mitViewHTMLPreviewAutoRefreshTime").Text);
+            this.View.ReplaceSelection("<p>2</p>", "入力");
+            this.Click("timerHTMLPreviewAutoRefreshTime_Tick");
+            Assert.Equal("<p>1</p><p>2</p>", File.ReadAllText(path));
+            this.Call("SetPreviewAutoRefreshTime", "0");
+            Assert.Equal("1以上の秒数を入力してください。", this.lastMessageBox);
+        }
+    }
+}
