@@ -88,70 +88,47 @@ namespace NEditor3
                 return;
             }
             string password = this.AskPassword();
-            if (password != null)
-            {
-                this.OpenCryptFile(this.openFileDialog.FileName, password);
-            }
-        }
-
-        /// <summary>
-        /// 暗号化したファイルを開いてタブを返す。パスワードが違うとメッセージを出してnull
-        /// </summary>
-        private EditorTabPage OpenCryptFile(string path, string password)
-        {
-            byte[] data;
-            try
-            {
-                data = Decrypt(File.ReadAllBytes(path), password);
-            }
-            catch (CryptographicException)
-            {
-                this.ShowMessageBox("パスワードが違うか、暗号化されたファイルではありません。");
-                return null;
-            }
-            throw new NotImplementedException();
-        }
-
-        private void mitSaveCryptNew_Click(object sender, EventArgs e)
-        {
-            this.SaveCrypt(true);
-        }
-
-        private void mitSaveCrypt_Click(object sender, EventArgs e)
-        {
-            this.SaveCrypt(false);
-        }
-
-        /// <summary>
-        /// パスワードを聞き、ファイルがないか saveAs のとき保存先を聞いて暗号化して保存する
-        /// </summary>
-        private void SaveCrypt(bool saveAs)
-        {
-            EditorTabPage tab = this.CurrentTab;
-            string password = this.AskPassword();
             if (password == null)
             {
                 return;
             }
-            string path = tab.FilePath;
-            if (saveAs || path == null)
+            foreach (string path in this.openFileDialog.FileNames)
             {
-                if (this.saveFileDialog.ShowDialog(this) != DialogResult.OK)
-                {
-                    return;
-                }
-                path = this.saveFileDialog.FileName;
+                this.OpenTab(path, -1, password);
             }
-            this.SaveCryptTab(tab, path, password);
+        }
+
+        private void mitSaveCryptNew_Click(object sender, EventArgs e)
+        {
+            string password = this.AskPassword();
+            if (password != null)
+            {
+                this.SaveCrypt(this.CurrentTab, password, true);
+            }
+        }
+
+        private void mitSaveCrypt_Click(object sender, EventArgs e)
+        {
+            string password = this.AskPassword();
+            if (password != null)
+            {
+                this.SaveCrypt(this.CurrentTab, password, false);
+            }
         }
 
         /// <summary>
-        /// タブにパスワードを持たせて暗号化して保存する
+        /// タブにパスワードを持たせて暗号化して保存する (ファイルがないか newName なら名前を聞く)。保存しなければパスワードは元のまま
         /// </summary>
-        private bool SaveCryptTab(EditorTabPage tab, string path, string password)
+        private bool SaveCrypt(EditorTabPage tab, string password, bool newName)
         {
+            string oldPassword = tab.Password;
             tab.Password = password;
-            return this.SaveTab(tab, path);
+            if (!this.SaveFile(tab, newName))
+            {
+                tab.Password = oldPassword;
+                return false;
+            }
+            return true;
         }
     }
 }
