@@ -159,6 +159,11 @@ namespace NEditor3
 
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (!this.ConfirmCloseAll())
+            {
+                e.Cancel = true;
+                return;
+            }
             this.SaveFileMemo();
             this.settings.WindowBounds = this.WindowState == FormWindowState.Normal ? this.Bounds : this.RestoreBounds;
             this.settings.Save();
