@@ -216,7 +216,7 @@ namespace NEditor3
 
         private void mitHelp_Click(object sender, EventArgs e)
         {
-            this.OpenFile(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "help.txt"));
+            this.OpenFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "help.txt"));
         }
 
         private void mitVersion_Click(object sender, EventArgs e)

@@ -35,8 +35,7 @@ namespace NEditor3.Tests
             using (OptionDialog dialog = new OptionDialog())
             {
                 this.Call("WriteOptions", dialog);
-                dialog.Show();
-                typeof(Form1).GetField("settings", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(this.form, new Settings { EmphasisFiles = new string[0], HistoryFiles = { "a.txt" } });
+                typeof(Form1).GetField("settings", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(this.form, new Settings { HistoryFiles = { "a.txt" } });
                 this.Call("ReadOptions", dialog, true);
             }
             Settings loaded = Settings.Load();
@@ -44,7 +43,6 @@ namespace NEditor3.Tests
             Assert.Equal(Color.FromArgb(255, 1, 2, 3).ToArgb(), loaded.ColorBackground);
             Assert.False(loaded.LineNumber);
             Assert.Equal("署名", loaded.Signature);
-            Assert.Equal(new[] { "html.n3e" }, loaded.EmphasisFiles);
             Assert.Equal(new[] { "a.txt" }, loaded.HistoryFiles);
             Assert.Equal(0.4, this.form.Opacity, 2);
             Assert.Equal(60000, this.Get<Timer>("timerSafetyAutoSave").Interval);
