@@ -122,8 +122,13 @@ namespace NEditor3
             this.SaveFileMemo();
             bool show = this.settings.UseFilememo && this.settings.FileMemo;
             this.mitViewFileMemo.Checked = this.tbxFileMemo.Visible = show;
-            this.fileMemoPath = show && this.CurrentTab != null ? this.CurrentTab.FilePath : null;
-            this.tbxFileMemo.Enabled = this.fileMemoPath != null;
+            string path = show && this.CurrentTab != null ? this.CurrentTab.FilePath : null;
+            this.tbxFileMemo.Enabled = path != null;
+            if (path == this.fileMemoPath)
+            {
+                return;
+            }
+            this.fileMemoPath = path;
             this.tbxFileMemo.Text = "";
             FileSystemObject fso = new FileSystemObject();
             if (this.fileMemoPath != null && fso.FileExists(this.fileMemoPath + ":memo"))
@@ -142,6 +147,7 @@ namespace NEditor3
                 TextStream stream = new FileSystemObject().CreateTextFile(this.fileMemoPath + ":memo");
                 stream.Write(this.tbxFileMemo.Text);
                 stream.Close();
+                this.tbxFileMemo.Modified = false;
             }
         }
 
