@@ -121,6 +121,16 @@ namespace NEditor3.Tests
         }
 
         [Fact]
+        public void ExitCancelledByAModifiedTabKeepsTheWindow()
+        {
+            this.View.ReplaceSelection("x", "入力");
+            this.messageBoxAnswer = DialogResult.Cancel;
+            this.Click("mitExit_Click");
+            Assert.True(this.form.Visible);
+            Assert.False(File.Exists(Path.Combine(Settings.Folder, "settings.xml")));
+        }
+
+        [Fact]
         public void HelpOpensInATab()
         {
             this.Click("mitHelp_Click");
