@@ -161,6 +161,8 @@ namespace NEditor3
             this.ApplySettings();
             this.ShowLeftPane();
             this.ShowStartFolder();
+            this.ApplySearchSettings();
+            this.ApplyPreviewSettings();
         }
 
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)

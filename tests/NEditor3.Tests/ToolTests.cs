@@ -51,6 +51,16 @@ namespace NEditor3.Tests
         }
 
         [Fact]
+        public void StartAppliesSavedSettings()
+        {
+            new Settings { SafetyBackupEditing = true, LeftPane = false, SearchBar = false }.Save();
+            this.Click("Form1_Load");
+            Assert.True(this.Get<Timer>("timerSafetyBackupEditing").Enabled);
+            Assert.False(this.Get<Panel>("pnlLeft").Visible);
+            Assert.False(this.Get<ToolStrip>("tstSearch").Visible);
+        }
+
+        [Fact]
         public void CancelKeepsSettingsButClearsHistory()
         {
             this.Settings.HistoryFiles.Add("a.txt");
