@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace NEditor3
@@ -115,7 +116,7 @@ namespace NEditor3
         /// </summary>
         private static List<List<string>> BreakPages(Graphics graphics, Font font, string text, SizeF size)
         {
-            int lineCount = Math.Max(1, (int) (size.Height / font.GetHeight(graphics)));
+            int lineCount = Math.Max(1, (int) (size.Height / GetPrintLineHeight(graphics, font)));
             List<List<string>> pages = new List<List<string>>();
             List<string> page = null;
             foreach (string line in text.Replace("\t", "    ").Split('\n'))
@@ -135,6 +136,14 @@ namespace NEditor3
                 while (rest.Length > 0);
             }
             return pages;
+        }
+
+        /// <summary>
+        /// 一行の高さ。Mono の印刷では文字が font.GetHeight より大きく描かれるので測って求める
+        /// </summary>
+        private static float GetPrintLineHeight(Graphics graphics, Font font)
+        {
+            return graphics.MeasureString("あ", font, PointF.Empty, StringFormat.GenericTypographic).Height;
         }
 
         /// <summary>
@@ -177,15 +186,24 @@ namespace NEditor3
             };
             document.PrintPage += (sender, e) =>
             {
+                // Mono は文字を装置の単位 (印刷は1/72インチ、プレビューは1/100インチ) で扱うので、印刷ではポイントにそろえる
+                float scale = 1;
+                if (!document.PrintController.IsPreview)
+                {
+                    e.Graphics.PageUnit = GraphicsUnit.Point;
+                    scale = 0.72f;
+                }
+                RectangleF bounds = new RectangleF(e.MarginBounds.X * scale, e.MarginBounds.Y * scale, e.MarginBounds.Width * scale, e.MarginBounds.Height * scale);
                 if (pages == null)
                 {
-                    pages = BreakPages(e.Graphics, font, text, e.MarginBounds.Size);
+                    pages = BreakPages(e.Graphics, font, text, bounds.Size);
                 }
-                float y = e.MarginBounds.Top;
+                float y = bounds.Top;
+                float lineHeight = GetPrintLineHeight(e.Graphics, font);
                 foreach (string line in pages[pageIndex])
                 {
-                    e.Graphics.DrawString(line, font, Brushes.Black, e.MarginBounds.Left, y, StringFormat.GenericTypographic);
-                    y += font.GetHeight(e.Graphics);
+                    e.Graphics.DrawString(line, font, Brushes.Black, bounds.Left, y, StringFormat.GenericTypographic);
+                    y += lineHeight;
                 }
                 pageIndex++;
                 e.HasMorePages = pageIndex < pages.Count;
@@ -204,10 +222,31 @@ namespace NEditor3
             using (PrintDocument document = this.CreatePrintDocument(this.CurrentTab))
             {
                 this.printDialog.Document = document;
-                if (this.printDialog.ShowDialog(this) == DialogResult.OK)
+                if (this.printDialog.ShowDialog(this) != DialogResult.OK)
                 {
-                    this.printPreviewDialog.Document = document;
-                    this.printPreviewDialog.ShowDialog(this);
+                    return;
+                }
+                // Mono の PrintDialog は PrintController を替え、プレビューがそれで印刷してしまう。Mono のプレビューの印刷ボタン (ToolBar、Tag 0) は何もしない
+                document.PrintController = new StandardPrintController();
+                ToolBarButtonClickEventHandler print = (toolBar, click) =>
+                {
+                    if (0.Equals(click.Button.Tag))
+                    {
+                        document.PrintController = new StandardPrintController();
+                        document.Print();
+                    }
+                };
+                ToolBar[] bars = this.printPreviewDialog.Controls.OfType<ToolBar>().ToArray();
+                foreach (ToolBar bar in bars)
+                {
+                    bar.ButtonClick += print;
+                }
+                this.printPreviewDialog.Document = document;
+                this.printPreviewDialog.PrintPreviewControl.InvalidatePreview();
+                this.printPreviewDialog.ShowDialog(this);
+                foreach (ToolBar bar in bars)
+                {
+                    bar.ButtonClick -= print;
                 }
             }
         }

@@ -18,7 +18,7 @@ namespace NEditor3.Tests
             using (Graphics graphics = Graphics.FromImage(bitmap))
             using (Font font = new Font(FontFamily.GenericMonospace, 10))
             {
-                float height = font.GetHeight(graphics);
+                float height = graphics.MeasureString("あ", font, PointF.Empty, StringFormat.GenericTypographic).Height;
                 string longLine = new string('あ', 50);
                 string text = string.Join("\n", Enumerable.Range(1, 20).Select(i => "行" + i)) + "\n\n" + longLine;
                 List<List<string>> pages = (List<List<string>>) this.Call("BreakPages", graphics, font, text, new SizeF(200, height * 8.5f));
