@@ -122,8 +122,13 @@ namespace NEditor3
             this.SaveFileMemo();
             bool show = this.settings.UseFilememo && this.settings.FileMemo;
             this.mitViewFileMemo.Checked = this.tbxFileMemo.Visible = show;
-            this.fileMemoPath = show && this.CurrentTab != null ? this.CurrentTab.FilePath : null;
-            this.tbxFileMemo.Enabled = this.fileMemoPath != null;
+            string path = show && this.CurrentTab != null ? this.CurrentTab.FilePath : null;
+            this.tbxFileMemo.Enabled = path != null;
+            if (path == this.fileMemoPath)
+            {
+                return;
+            }
+            this.fileMemoPath = path;
             this.tbxFileMemo.Text = "";
             FileSystemObject fso = new FileSystemObject();
             if (this.fileMemoPath != null && fso.FileExists(this.fileMemoPath + ":memo"))
@@ -142,6 +147,7 @@ namespace NEditor3
                 TextStream stream = new FileSystemObject().CreateTextFile(this.fileMemoPath + ":memo");
                 stream.Write(this.tbxFileMemo.Text);
                 stream.Close();
+                this.tbxFileMemo.Modified = false;
             }
         }
 
@@ -155,10 +161,17 @@ namespace NEditor3
             this.ApplySettings();
             this.ShowLeftPane();
             this.ShowStartFolder();
+            this.ApplySearchSettings();
+            this.ApplyPreviewSettings();
         }
 
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (!this.ConfirmCloseAll())
+            {
+                e.Cancel = true;
+                return;
+            }
             this.SaveFileMemo();
             this.settings.WindowBounds = this.WindowState == FormWindowState.Normal ? this.Bounds : this.RestoreBounds;
             this.settings.Save();
@@ -211,7 +224,7 @@ namespace NEditor3
 
         private void mitHelp_Click(object sender, EventArgs e)
         {
-            this.OpenFile(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "help.txt"));
+            this.OpenFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "help.txt"));
         }
 
         private void mitVersion_Click(object sender, EventArgs e)

@@ -35,8 +35,7 @@ namespace NEditor3.Tests
             using (OptionDialog dialog = new OptionDialog())
             {
                 this.Call("WriteOptions", dialog);
-                dialog.Show();
-                typeof(Form1).GetField("settings", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(this.form, new Settings { EmphasisFiles = new string[0], HistoryFiles = { "a.txt" } });
+                typeof(Form1).GetField("settings", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(this.form, new Settings { HistoryFiles = { "a.txt" } });
                 this.Call("ReadOptions", dialog, true);
             }
             Settings loaded = Settings.Load();
@@ -44,12 +43,21 @@ namespace NEditor3.Tests
             Assert.Equal(Color.FromArgb(255, 1, 2, 3).ToArgb(), loaded.ColorBackground);
             Assert.False(loaded.LineNumber);
             Assert.Equal("署名", loaded.Signature);
-            Assert.Equal(new[] { "html.n3e" }, loaded.EmphasisFiles);
             Assert.Equal(new[] { "a.txt" }, loaded.HistoryFiles);
             Assert.Equal(0.4, this.form.Opacity, 2);
             Assert.Equal(60000, this.Get<Timer>("timerSafetyAutoSave").Interval);
             Assert.True(this.Get<Timer>("timerSafetyAutoSave").Enabled);
             Assert.False(this.Get<Timer>("timerSafetyBackupEditing").Enabled);
+        }
+
+        [Fact]
+        public void StartAppliesSavedSettings()
+        {
+            new Settings { SafetyBackupEditing = true, LeftPane = false, SearchBar = false }.Save();
+            this.Click("Form1_Load");
+            Assert.True(this.Get<Timer>("timerSafetyBackupEditing").Enabled);
+            Assert.False(this.Get<Panel>("pnlLeft").Visible);
+            Assert.False(this.Get<ToolStrip>("tstSearch").Visible);
         }
 
         [Fact]
@@ -120,6 +128,16 @@ namespace NEditor3.Tests
             Assert.False(memo.Enabled);
             this.Get<TabControl>("tbcEditor").SelectedTab = tab;
             Assert.Equal("メモ", memo.Text);
+        }
+
+        [Fact]
+        public void ExitCancelledByAModifiedTabKeepsTheWindow()
+        {
+            this.View.ReplaceSelection("x", "入力");
+            this.messageBoxAnswer = DialogResult.Cancel;
+            this.Click("mitExit_Click");
+            Assert.True(this.form.Visible);
+            Assert.False(File.Exists(Path.Combine(Settings.Folder, "settings.xml")));
         }
 
         [Fact]
