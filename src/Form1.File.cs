@@ -68,6 +68,7 @@ namespace NEditor3
             this.tbcEditor.TabPages.Add(tab);
             this.tbcEditor.SelectedTab = tab;
             this.tbcEditor_SelectedIndexChanged(this.tbcEditor, EventArgs.Empty);
+            this.Form1_Activated(this, EventArgs.Empty);
             return tab;
         }
 
