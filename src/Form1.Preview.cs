@@ -47,7 +47,7 @@ namespace NEditor3
                 return;
             }
             EditorTabPage tab = this.CurrentTab;
-            if (this.mitViewHTMLPreviewAutoSave.Checked && tab.FilePath != null && tab.Document.Modified)
+            if (this.settings.HTMLPreviewAutoSave && tab.FilePath != null && tab.Document.Modified)
             {
                 this.SaveTab(tab, tab.FilePath);
             }
