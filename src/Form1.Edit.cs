@@ -525,46 +525,14 @@ namespace NEditor3
             this.mitStar_Click(sender, e);
         }
 
-        /// <summary>
-        /// 選択範囲の各行の先頭にタブを一つ足す (remove なら取る)。一回の元に戻す手順
-        /// </summary>
-        private void IndentLines(bool remove)
-        {
-            EditorView view = this.CurrentView;
-            EditorDocument document = view.Document;
-            int first, last;
-            this.GetSelectedLines(out first, out last);
-            List<string> lines = document.Lines.GetRange(first, last - first + 1);
-            string text = string.Join("\n", lines);
-            for (int i = 0; i < lines.Count; i++)
-            {
-                if (!remove)
-                {
-                    lines[i] = "\t" + lines[i];
-                }
-                else if (lines[i].StartsWith("\t"))
-                {
-                    lines[i] = lines[i].Substring(1);
-                }
-            }
-            string indented = string.Join("\n", lines);
-            if (indented == text)
-            {
-                return;
-            }
-            int offset = document.GetOffset(first, 0);
-            document.Replace(offset, text.Length, indented, remove ? "逆インデント" : "インデント");
-            view.Select(offset, indented.Length);
-        }
-
         private void mitIndent_Click(object sender, EventArgs e)
         {
-            this.IndentLines(false);
+            this.CurrentView.Indent(false);
         }
 
         private void mitIndentRemove_Click(object sender, EventArgs e)
         {
-            this.IndentLines(true);
+            this.CurrentView.Indent(true);
         }
     }
 }
