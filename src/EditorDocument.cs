@@ -19,6 +19,11 @@ namespace NEditor3
             public string Removed;
             public string Inserted;
             public string Description;
+
+            /// <summary>
+            /// この単位を次に戻すかやり直すときに戻す星 (前に適用したときになくなった行の星)
+            /// </summary>
+            public List<int> Stars = new List<int>();
         }
 
         private List<Step> history = new List<Step>();
@@ -27,7 +32,9 @@ namespace NEditor3
         private HashSet<int> points = new HashSet<int>();
         private HashSet<int> stars = new HashSet<int>();
 
-        /// <summary>Lines joined with "\n".</summary>
+        /// <summary>
+        /// 行を "\n" でつないだ文章
+        /// </summary>
         public string Text { get { return string.Join("\n", this.Lines); } }
 
         public int Length
@@ -43,7 +50,9 @@ namespace NEditor3
             }
         }
 
-        /// <summary>Loads text (any of \r\n, \r, \n); clears history, points and stars; not modified.</summary>
+        /// <summary>
+        /// 文章 (改行は \r\n、\r、\n のどれでも) を読み込み、履歴、ポイント、星を消す。未変更になる
+        /// </summary>
         public void SetText(string text)
         {
             this.ChangeRemoved = this.Length;
@@ -103,11 +112,17 @@ namespace NEditor3
             return text.ToString();
         }
 
-        /// <summary>Replaces a range with text as one undo step with a description; raises Changed.</summary>
+        /// <summary>
+        /// 範囲を文章で置き換え、説明つきの一つの元に戻す単位にする。文章が変わらなければ何もしない
+        /// </summary>
         public void Replace(int offset, int length, string text, string description)
         {
             text = text.Replace("\r\n", "\n").Replace('\r', '\n');
             Step step = new Step { Offset = offset, Removed = this.GetText(offset, length), Inserted = text, Description = description };
+            if (step.Removed == text)
+            {
+                return;
+            }
             this.history.RemoveRange(this.position, this.history.Count - this.position);
             this.points.RemoveWhere(p => p > this.position);
             if (this.savedPosition > this.position)
@@ -116,13 +131,14 @@ namespace NEditor3
             }
             this.history.Add(step);
             this.position++;
-            this.Apply(offset, step.Removed.Length, text);
+            step.Stars = this.Apply(offset, step.Removed.Length, text, step.Stars);
         }
 
         /// <summary>
-        /// 文章の範囲を置き換え、星を行の増減に合わせて動かし、Changedを起こす
+        /// 文章の範囲を置き換え、星を行の増減に合わせて動かして restore の星を戻し、Changedを起こす。
+        /// 残る行頭の行はその位置に、残る行末の行は置き換えた最後の行に行く。なくなった行の星を返す
         /// </summary>
-        private void Apply(int offset, int length, string text)
+        private List<int> Apply(int offset, int length, string text, List<int> restore)
         {
             int startLine, startColumn, endLine, endColumn;
             this.GetPosition(offset, out startLine, out startColumn);
@@ -130,42 +146,48 @@ namespace NEditor3
             string[] inserted = (this.Lines[startLine].Substring(0, startColumn) + text + this.Lines[endLine].Substring(endColumn)).Split('\n');
             this.Lines.RemoveRange(startLine, endLine - startLine + 1);
             this.Lines.InsertRange(startLine, inserted);
-            int delta = inserted.Length - (endLine - startLine + 1);
-            if (delta != 0 || endLine > startLine)
+            int last = startLine + inserted.Length - 1;
+            HashSet<int> moved = new HashSet<int>(restore);
+            List<int> lost = new List<int>();
+            foreach (int star in this.stars)
             {
-                int first = startColumn == 0 && length == 0 ? startLine : startLine + 1;
-                HashSet<int> moved = new HashSet<int>();
-                foreach (int star in this.stars)
+                if (star < startLine || star > endLine)
                 {
-                    if (star < first)
-                    {
-                        moved.Add(star);
-                    }
-                    else if (star > endLine || (star == startLine && length == 0))
-                    {
-                        moved.Add(star + delta);
-                    }
-                    else if (star <= endLine + delta)
-                    {
-                        moved.Add(star);
-                    }
+                    moved.Add(star < startLine ? star : star + last - endLine);
                 }
-                this.stars = moved;
+                else if (star == startLine && startColumn > 0)
+                {
+                    moved.Add(startLine);
+                }
+                else if (star == endLine && (startColumn == 0 || last > startLine))
+                {
+                    moved.Add(last);
+                }
+                else
+                {
+                    lost.Add(star);
+                }
             }
+            this.stars = moved;
             this.ChangeOffset = offset;
             this.ChangeRemoved = length;
             this.ChangeInserted = text.Length;
             this.Changed?.Invoke(this, EventArgs.Empty);
+            return lost;
         }
 
-        /// <summary>Offset, removed and inserted lengths of the last change of the text.</summary>
+        /// <summary>
+        /// 最後に変わった文章の位置、消した長さ、入れた長さ
+        /// </summary>
         public int ChangeOffset, ChangeRemoved, ChangeInserted;
 
         public int UndoCount { get { return this.position; } }
 
         public int RedoCount { get { return this.history.Count - this.position; } }
 
-        /// <summary>index 0 is the step that Undo takes next.</summary>
+        /// <summary>
+        /// index 0 は次に元に戻す単位
+        /// </summary>
         public string GetUndoDescription(int index)
         {
             return this.history[this.position - 1 - index].Description;
@@ -176,7 +198,9 @@ namespace NEditor3
             return this.history[this.position + index].Description;
         }
 
-        /// <summary>Returns the caret offset after the step, or -1 when there is none.</summary>
+        /// <summary>
+        /// 一つ元に戻し、キャレットの位置を返す。戻す単位がなければ -1
+        /// </summary>
         public int Undo()
         {
             if (this.position == 0)
@@ -184,7 +208,7 @@ namespace NEditor3
                 return -1;
             }
             Step step = this.history[--this.position];
-            this.Apply(step.Offset, step.Inserted.Length, step.Removed);
+            step.Stars = this.Apply(step.Offset, step.Inserted.Length, step.Removed, step.Stars);
             return step.Offset + step.Removed.Length;
         }
 
@@ -195,7 +219,7 @@ namespace NEditor3
                 return -1;
             }
             Step step = this.history[this.position++];
-            this.Apply(step.Offset, step.Removed.Length, step.Inserted);
+            step.Stars = this.Apply(step.Offset, step.Removed.Length, step.Inserted, step.Stars);
             return step.Offset + step.Inserted.Length;
         }
 
@@ -206,7 +230,9 @@ namespace NEditor3
 
         public bool AtPoint { get { return this.points.Contains(this.position); } }
 
-        /// <summary>Back to the previous point (the start when none); caret offset or -1.</summary>
+        /// <summary>
+        /// 前のポイント (なければ最初) まで戻し、キャレットの位置を返す。戻す単位がなければ -1
+        /// </summary>
         public int UndoToPoint()
         {
             int caret = this.Undo();

@@ -55,17 +55,17 @@ namespace NEditor3
         }
 
         /// <summary>
-        /// ツールバーの一覧に次の手順の説明を出す
+        /// 一覧の項目 (なし、1～10) に count 個の文字 (元に戻す手順の説明、履歴のファイル) を出す
         /// </summary>
-        private void ShowHistoryItems(ToolStripSplitButton button, int count, Func<int, string> description)
+        private void ShowHistoryItems(ToolStripItemCollection items, int count, Func<int, string> description)
         {
-            button.DropDownItems[0].Visible = count == 0;
+            items[0].Visible = count == 0;
             for (int i = 1; i <= 10; i++)
             {
-                button.DropDownItems[i].Visible = i <= count;
+                items[i].Visible = i <= count;
                 if (i <= count)
                 {
-                    button.DropDownItems[i].Text = description(i - 1);
+                    items[i].Text = description(i - 1);
                 }
             }
         }
@@ -92,13 +92,13 @@ namespace NEditor3
         private void tsbUndo_DropDownOpening(object sender, EventArgs e)
         {
             EditorDocument document = this.CurrentTab.Document;
-            this.ShowHistoryItems(this.tsbUndo, document.UndoCount, document.GetUndoDescription);
+            this.ShowHistoryItems(this.tsbUndo.DropDownItems, document.UndoCount, document.GetUndoDescription);
         }
 
         private void tsbRedo_DropDownOpening(object sender, EventArgs e)
         {
             EditorDocument document = this.CurrentTab.Document;
-            this.ShowHistoryItems(this.tsbRedo, document.RedoCount, document.GetRedoDescription);
+            this.ShowHistoryItems(this.tsbRedo.DropDownItems, document.RedoCount, document.GetRedoDescription);
         }
 
         private void tsbUndoX_Click(object sender, EventArgs e)
@@ -113,22 +113,12 @@ namespace NEditor3
 
         private void mitUndoMany_Click(object sender, EventArgs e)
         {
-            string text = InputDialog.Show(this, "NEditor3", "元に戻す回数", "", false);
-            int count;
-            if (text != null && int.TryParse(text, out count))
-            {
-                this.StepHistory(this.CurrentTab.Document.Undo, count);
-            }
+            this.StepHistory(this.CurrentTab.Document.Undo, this.ParseNumber(InputDialog.Show(this, "NEditor3", "元に戻す回数", "", false), int.MaxValue));
         }
 
         private void mitRedoMany_Click(object sender, EventArgs e)
         {
-            string text = InputDialog.Show(this, "NEditor3", "やり直す回数", "", false);
-            int count;
-            if (text != null && int.TryParse(text, out count))
-            {
-                this.StepHistory(this.CurrentTab.Document.Redo, count);
-            }
+            this.StepHistory(this.CurrentTab.Document.Redo, this.ParseNumber(InputDialog.Show(this, "NEditor3", "やり直す回数", "", false), int.MaxValue));
         }
 
         private void mitUndoPointPoint_Click(object sender, EventArgs e)
@@ -250,10 +240,7 @@ namespace NEditor3
             {
                 view.Select(view.CaretOffset, 1);
             }
-            if (view.SelectionLength > 0)
-            {
-                view.ReplaceSelection("", "削除");
-            }
+            view.ReplaceSelection("", "削除");
         }
 
         private void mitSelectAll_Click(object sender, EventArgs e)
@@ -288,9 +275,12 @@ namespace NEditor3
             this.tstbSearch_Leave(sender, e);
         }
 
+        /// <summary>
+        /// 左ペインのテキストボックス (今のフォルダ、フィルター) とファイルメモ欄の Enter
+        /// </summary>
         private void tbxOpenFileNowFolder_Enter(object sender, EventArgs e)
         {
-            this.focusedTextBox = this.tbxOpenFileNowFolder;
+            this.focusedTextBox = (TextBoxBase) sender;
         }
 
         private void tbxOpenFileNowFolder_Leave(object sender, EventArgs e)
@@ -494,25 +484,10 @@ namespace NEditor3
             view.Focus();
         }
 
-        /// <summary>
-        /// 選択範囲のかかる行 (選択がなければキャレットの行)。最後の行の先頭で終わる選択はその行を含めない
-        /// </summary>
-        private void GetSelectedLines(out int first, out int last)
-        {
-            EditorView view = this.CurrentView;
-            int column;
-            view.Document.GetPosition(view.SelectionStart, out first, out column);
-            view.Document.GetPosition(view.SelectionStart + view.SelectionLength, out last, out column);
-            if (last > first && column == 0)
-            {
-                last--;
-            }
-        }
-
         private void mitStar_Click(object sender, EventArgs e)
         {
             int first, last;
-            this.GetSelectedLines(out first, out last);
+            this.CurrentView.GetSelectedLines(out first, out last);
             for (int line = first; line <= last; line++)
             {
                 this.CurrentTab.Document.ToggleStar(line);

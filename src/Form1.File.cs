@@ -165,7 +165,7 @@ namespace NEditor3
             tab.ReadCode = code;
             tab.ReadLineEnd = DetectLineEnd(text);
             tab.Document.SetText(text);
-            this.AddHistory(tab.FilePath);
+            this.AddHistory(tab);
             this.tbcEditor_SelectedIndexChanged(this.tbcEditor, EventArgs.Empty);
             return true;
         }
@@ -275,7 +275,7 @@ namespace NEditor3
             tab.ReadCode = tab.SaveCode == -1 ? tab.ReadCode : tab.SaveCode;
             tab.ReadLineEnd = tab.SaveLineEnd == -1 ? tab.ReadLineEnd : tab.SaveLineEnd;
             tab.Document.SetSaved();
-            this.AddHistory(tab.FilePath);
+            this.AddHistory(tab);
             this.tbcEditor_SelectedIndexChanged(this.tbcEditor, EventArgs.Empty);
             return true;
         }
@@ -300,33 +300,22 @@ namespace NEditor3
         }
 
         /// <summary>
-        /// 履歴の先頭に入れる (履歴の設定がオンのときだけ、10件まで)
+        /// タブのファイルを履歴の先頭に入れる (履歴の設定がオンのときだけ、10件まで)。暗号化したファイルは履歴から外す
         /// </summary>
-        private void AddHistory(string path)
+        private void AddHistory(EditorTabPage tab)
         {
             if (!this.settings.History)
             {
                 return;
             }
-            this.settings.HistoryFiles.RemoveAll(file => string.Equals(file, path, StringComparison.OrdinalIgnoreCase));
-            this.settings.HistoryFiles.Insert(0, path);
+            this.settings.HistoryFiles.RemoveAll(file => string.Equals(file, tab.FilePath, StringComparison.OrdinalIgnoreCase));
+            if (tab.Password == null)
+            {
+                this.settings.HistoryFiles.Insert(0, tab.FilePath);
+            }
             if (this.settings.HistoryFiles.Count > 10)
             {
                 this.settings.HistoryFiles.RemoveRange(10, this.settings.HistoryFiles.Count - 10);
-            }
-        }
-
-        /// <summary>
-        /// 履歴のメニュー (なし、1～10) に履歴を出す
-        /// </summary>
-        private void ShowHistory(ToolStripItemCollection items)
-        {
-            List<string> files = this.settings.HistoryFiles;
-            items[0].Visible = files.Count == 0;
-            for (int i = 0; i < 10; i++)
-            {
-                items[i + 1].Visible = i < files.Count;
-                items[i + 1].Text = i < files.Count ? files[i] : (i + 1).ToString();
             }
         }
 
@@ -603,7 +592,7 @@ namespace NEditor3
 
         private void mitHistory_DropDownOpening(object sender, EventArgs e)
         {
-            this.ShowHistory(this.mitHistory.DropDownItems);
+            this.ShowHistoryItems(this.mitHistory.DropDownItems, this.settings.HistoryFiles.Count, i => this.settings.HistoryFiles[i]);
         }
 
         private void mitNewHTML_Click(object sender, EventArgs e)
@@ -620,6 +609,7 @@ namespace NEditor3
             }
             tab.Document.SetText("<!DOCTYPE html>\n<html lang=\"ja\">\n<head>\n<meta charset=\"" + charset + "\">\n<title></title>\n</head>\n<body>\n\n</body>\n</html>\n");
             tab.Emphasis = this.FindEmphasis(".html");
+            this.UpdateViewMenu();
         }
 
         private void mitNewText_Click(object sender, EventArgs e)
@@ -752,6 +742,7 @@ namespace NEditor3
             {
                 this.previousTab = this.activeTab;
                 this.activeTab = tab;
+                this.Form1_Activated(sender, e);
             }
             this.UpdateCodeMenu();
             this.UpdateStatus();
@@ -762,7 +753,7 @@ namespace NEditor3
 
         private void tsbOpen_DropDownOpening(object sender, EventArgs e)
         {
-            this.ShowHistory(this.tsbOpen.DropDownItems);
+            this.ShowHistoryItems(this.tsbOpen.DropDownItems, this.settings.HistoryFiles.Count, i => this.settings.HistoryFiles[i]);
         }
     }
 }

@@ -22,7 +22,15 @@ namespace NEditor3
         {
             EditorTabPage tab = this.CurrentTab;
             item.DropDownItems[0].Text = "文字数 " + text.Length;
-            item.DropDownItems[1].Text = "バイト数 " + (this.EncodeText(tab, text).Length - this.EncodeText(tab, "").Length);
+            try
+            {
+                item.DropDownItems[1].Text = "バイト数 " + (this.EncodeText(tab, text).Length - this.EncodeText(tab, "").Length);
+            }
+            catch (NotSupportedException e)
+            {
+                item.DropDownItems[1].Text = "バイト数 -";
+                this.ShowMessageBox(e.Message);
+            }
             item.DropDownItems[2].Text = "行数 " + lines;
         }
 

@@ -97,14 +97,13 @@ namespace NEditor3
         }
 
         /// <summary>
-        /// 自動的に更新するまでの秒数を設定する。1以上の整数でなければメッセージ
+        /// 自動的に更新するまでの秒数を設定する。タイマーに入る1以上の整数でなければ (ParseNumber のメッセージで) 何もしない
         /// </summary>
         private void SetPreviewAutoRefreshTime(string text)
         {
-            int seconds;
-            if (!int.TryParse(text, out seconds) || seconds < 1)
+            int seconds = this.ParseNumber(text, int.MaxValue / 1000);
+            if (seconds == 0)
             {
-                this.ShowMessageBox("1以上の秒数を入力してください。");
                 return;
             }
             this.settings.HTMLPreviewAutoRefreshTime = seconds;
@@ -174,7 +173,7 @@ namespace NEditor3
         private PrintDocument CreatePrintDocument(EditorTabPage tab)
         {
             PrintDocument document = new PrintDocument();
-            Font font = new Font(this.settings.FontName, this.settings.FontSize);
+            Font font = new Font(this.settings.FontName, Math.Max(1, this.settings.FontSize));
             string text = tab.Document.Text;
             List<List<string>> pages = null;
             int pageIndex = 0;
@@ -253,11 +252,7 @@ namespace NEditor3
 
         private void mitViewHTMLPreviewAutoRefreshTime_Click(object sender, EventArgs e)
         {
-            string text = InputDialog.Show(this, "NEditor3", "自動的に更新するまでの時間 (秒)", this.settings.HTMLPreviewAutoRefreshTime.ToString(), false);
-            if (text != null)
-            {
-                this.SetPreviewAutoRefreshTime(text);
-            }
+            this.SetPreviewAutoRefreshTime(InputDialog.Show(this, "NEditor3", "自動的に更新するまでの時間 (秒)", this.settings.HTMLPreviewAutoRefreshTime.ToString(), false));
         }
 
         private void mitViewHTMLPreviewAutoRefresh_Click(object sender, EventArgs e)

@@ -34,6 +34,20 @@ namespace NEditor3
         }
 
         /// <summary>
+        /// InputDialog の入力を1以上 max 以下の整数にする。キャンセル (null) は0、それ以外の誤りはメッセージを出して0
+        /// </summary>
+        private int ParseNumber(string text, int max)
+        {
+            int number = 0;
+            if (text != null && (!int.TryParse(text, out number) || number < 1 || number > max))
+            {
+                this.ShowMessageBox("1以上の整数を入力してください。");
+                number = 0;
+            }
+            return number;
+        }
+
+        /// <summary>
         /// 設定を画面、エディタ、タイマー、メニューに反映する
         /// </summary>
         private void ApplySettings()
@@ -87,6 +101,7 @@ namespace NEditor3
         {
             if (ok)
             {
+                string fontName = this.settings.FontName;
                 foreach (PropertyInfo property in typeof(OptionDialog).GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
                 {
                     object value = property.GetValue(dialog);
@@ -99,6 +114,11 @@ namespace NEditor3
                         value = ((List<string>) value).ToArray();
                     }
                     typeof(Settings).GetField(property.Name).SetValue(this.settings, value);
+                }
+                if (this.settings.FontName == new Font(fontName, 1).Name)
+                {
+                    // ないフォントをダイアログが代わりのフォントにしただけなら元の名前のまま
+                    this.settings.FontName = fontName;
                 }
                 this.ApplySettings();
             }
@@ -117,6 +137,8 @@ namespace NEditor3
             if (this.tbxFileMemo == null)
             {
                 this.tbxFileMemo = new TextBox { Multiline = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Bottom, Height = 100 };
+                this.tbxFileMemo.Enter += this.tbxOpenFileNowFolder_Enter;
+                this.tbxFileMemo.Leave += this.tbxOpenFileNowFolder_Leave;
                 this.pnlMain.Controls.Add(this.tbxFileMemo);
             }
             this.SaveFileMemo();
@@ -216,7 +238,16 @@ namespace NEditor3
             {
                 if (tab.Document.Modified && (tab.Password == null || this.settings.SafetyBackupEditingCrypt))
                 {
-                    byte[] data = this.EncodeText(tab, tab.Document.Text);
+                    byte[] data;
+                    try
+                    {
+                        data = this.EncodeText(tab, tab.Document.Text);
+                    }
+                    catch (NotSupportedException error)
+                    {
+                        this.ShowMessage(error.Message);
+                        continue;
+                    }
                     File.WriteAllBytes(Path.Combine(folder, tab.FileName), tab.Password == null ? data : Encrypt(data, tab.Password));
                 }
             }

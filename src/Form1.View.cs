@@ -138,22 +138,17 @@ namespace NEditor3
 
         private void mitWrapPos_Click(object sender, EventArgs e)
         {
-            string value = InputDialog.Show(this, "NEditor3", "折り返す桁数", this.settings.WrapColumn.ToString(), false);
-            if (value != null)
-            {
-                this.WrapAt(value);
-            }
+            this.WrapAt(InputDialog.Show(this, "NEditor3", "折り返す桁数", this.settings.WrapColumn.ToString(), false));
         }
 
         /// <summary>
-        /// 指定した桁数で折り返す。数でなければメッセージ
+        /// 入力された桁数で折り返す。1以上の整数でなければ (ParseNumber のメッセージで) 何もしない
         /// </summary>
         private void WrapAt(string value)
         {
-            int column;
-            if (!int.TryParse(value, out column) || column < 1)
+            int column = this.ParseNumber(value, int.MaxValue);
+            if (column == 0)
             {
-                this.ShowMessageBox("1以上の数を入力してください。");
                 return;
             }
             this.settings.WrapColumn = column;

@@ -426,6 +426,8 @@ namespace NEditor3
                     }
                 }
             }
+            this.tbxOpenFileFilter.Enter += this.tbxOpenFileNowFolder_Enter;
+            this.tbxOpenFileFilter.Leave += this.tbxOpenFileNowFolder_Leave;
             this.args = args;
         }
 

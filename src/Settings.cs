@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Xml;
 using System.Xml.Serialization;
 
 namespace NEditor3
@@ -79,7 +80,7 @@ namespace NEditor3
         public bool SearchBar = true;
         public bool HTMLPreviewAutoSave;
         public bool HTMLPreviewAutoRefresh;
-        public int HTMLPreviewAutoRefreshTime = 5;
+        public int HTMLPreviewAutoRefreshTime = 3;
         public bool FileMemo;
 
         public static Settings Load()
@@ -88,7 +89,8 @@ namespace NEditor3
             {
                 using (FileStream stream = File.OpenRead(Path.Combine(Folder, "settings.xml")))
                 {
-                    return (Settings) new XmlSerializer(typeof(Settings)).Deserialize(stream);
+                    // XmlTextReader は既定で改行をそろえないので、署名や定型文の \r\n がそのまま戻る
+                    return (Settings) new XmlSerializer(typeof(Settings)).Deserialize(new XmlTextReader(stream));
                 }
             }
             catch (Exception)

@@ -26,7 +26,9 @@ namespace NEditor3.Tests
             string path = Path.Combine(this.dir, "a.txt");
             this.Tab.FilePath = path;
             this.View.ReplaceSelection("秘密\n二行目", "入力");
+            this.Call("SaveTab", this.Tab, path);
             Assert.True((bool) this.Call("SaveCrypt", this.Tab, "pass", false));
+            Assert.Empty(this.Get<Settings>("settings").HistoryFiles);
             byte[] data = File.ReadAllBytes(path);
             Assert.DoesNotContain("秘密", this.shiftJis.GetString(data));
             Assert.Equal("秘密\r\n二行目", this.shiftJis.GetString((byte[]) this.Call("Decrypt", data, "pass")));

@@ -1,4 +1,6 @@
+using System;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -140,6 +142,11 @@ namespace NEditor3.Tests
             Assert.Equal("editor", this.Tab.Document.Text);
             this.Click("tstbSearch_Leave");
             this.Click("mitPaste_Click");
+            Assert.Equal("editorword", this.Tab.Document.Text);
+            TextBox filter = this.Get<TextBox>("tbxOpenFileFilter");
+            typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(filter, new object[] { EventArgs.Empty });
+            this.Click("mitPaste_Click");
+            Assert.Equal("word", filter.Text);
             Assert.Equal("editorword", this.Tab.Document.Text);
         }
 

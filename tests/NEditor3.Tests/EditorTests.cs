@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -108,26 +109,61 @@ namespace NEditor3.Tests
             Assert.Equal("abc", document.Text);
         }
 
-        [Fact]
-        public void StarsFollowInsertedAndDeletedLines()
+        private int[] Stars()
         {
-            EditorDocument document = new EditorDocument();
-            document.SetText("a\nb\nc\nd");
+            EditorDocument document = this.Tab.Document;
+            return Enumerable.Range(0, document.Lines.Count).Where(document.IsStarred).ToArray();
+        }
+
+        [Fact]
+        public void StarsFollowTheirLinesThroughDeletionsUndoAndRedo()
+        {
+            EditorDocument document = this.Tab.Document;
+            document.SetText("one\ntwo\nthree\nfour\nfive\nsix");
             document.ToggleStar(1);
             document.ToggleStar(3);
-            document.Replace(0, 0, "new\n", "入力");
-            Assert.True(document.IsStarred(2));
-            Assert.True(document.IsStarred(4));
-            Assert.False(document.IsStarred(1));
-            document.Replace(document.GetOffset(1, 1), 2, "", "削除");
-            Assert.Equal("new\na\nc\nd", document.Text);
-            Assert.False(document.IsStarred(2));
-            Assert.True(document.IsStarred(3));
-            document.ToggleStar(3);
-            Assert.False(document.IsStarred(3));
-            document.ToggleStar(2);
-            document.Replace(document.GetOffset(1, 0), 3, "\ta\n\tc", "インデント");
-            Assert.True(document.IsStarred(2));
+            document.ToggleStar(4);
+            this.View.Select(document.GetOffset(2, 0), 0);
+            this.Key(Keys.Shift | Keys.Down);
+            this.Key(Keys.Delete);
+            Assert.Equal(new[] { 1, 2, 3 }, this.Stars());
+            this.View.Select(document.GetOffset(1, 0), 0);
+            this.Key(Keys.Shift | Keys.Down);
+            this.Key(Keys.Delete);
+            Assert.Equal("one\nfour\nfive\nsix", document.Text);
+            Assert.Equal(new[] { 1, 2 }, this.Stars());
+            this.Click("mitUndo_Click");
+            Assert.Equal(new[] { 1, 2, 3 }, this.Stars());
+            this.View.Select(document.GetOffset(2, 0), 0);
+            this.Key(Keys.Enter);
+            Assert.Equal(new[] { 1, 3, 4 }, this.Stars());
+            this.Click("mitUndo_Click");
+            Assert.Equal(new[] { 1, 2, 3 }, this.Stars());
+            this.Click("mitRedo_Click");
+            Assert.Equal(new[] { 1, 3, 4 }, this.Stars());
+            this.View.Select(document.GetOffset(0, 3), 0);
+            this.Key(Keys.Delete);
+            Assert.Equal(new[] { 2, 3 }, this.Stars());
+            this.Click("mitUndo_Click");
+            Assert.Equal(new[] { 1, 3, 4 }, this.Stars());
+        }
+
+        [Fact]
+        public void EditsThatChangeNothingAreNotRecorded()
+        {
+            this.Key(Keys.Back);
+            this.Key(Keys.Delete);
+            this.Click("mitInsertSigunature_Click");
+            this.View.ReplaceSelection("abc", "入力");
+            this.View.SelectAll();
+            this.Click("mitChangeTextBtoS_Click");
+            this.Key(Keys.End);
+            this.Key(Keys.Delete);
+            Assert.Equal(1, this.Tab.Document.UndoCount);
+            this.Tab.Document.SetSaved();
+            this.Key(Keys.Home);
+            this.Key(Keys.Back);
+            Assert.Equal("無題1", this.Tab.Text);
         }
     }
 }

@@ -252,8 +252,10 @@ namespace NEditor3.Tests
             this.Options.TabFolderName = 2;
             this.Type("z");
             Assert.Equal("a.txt *", this.Tab.Text);
+            this.Tabs.Focus();
             this.Click("mitAfterTab_Click");
             Assert.Equal(0, this.Tabs.SelectedIndex);
+            Assert.True(this.View.Focused);
             this.Click("mitPreviousTab_Click");
             Assert.Equal(3, this.Tabs.SelectedIndex);
         }
@@ -280,6 +282,7 @@ namespace NEditor3.Tests
             this.Click("mitNewHTML_Click");
             Assert.StartsWith("<!DOCTYPE html>\n<html", this.Tab.Document.Text);
             Assert.Contains("<meta charset=\"shift_jis\">", this.Tab.Document.Text);
+            Assert.True(((ToolStripMenuItem) this.Get<ToolStripMenuItem>("mitEmphasis").DropDownItems[1]).Checked);
         }
     }
 }

@@ -26,6 +26,9 @@ namespace NEditor3.Tests
             Assert.Equal("文字数 4", item.DropDownItems[0].Text);
             Assert.Equal("バイト数 6", item.DropDownItems[1].Text);
             Assert.Equal("行数 2", item.DropDownItems[2].Text);
+            this.Tab.SaveCode = 22;
+            this.Click("mitAllText_DropDownOpening", item);
+            Assert.Contains("ISO-8859-10", this.lastMessageBox);
         }
 
         [Fact]

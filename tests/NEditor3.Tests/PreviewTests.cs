@@ -102,7 +102,11 @@ namespace NEditor3.Tests
             this.Click("timerHTMLPreviewAutoRefreshTime_Tick");
             Assert.Equal("<p>1</p><p>2</p>", File.ReadAllText(path));
             this.Call("SetPreviewAutoRefreshTime", "0");
-            Assert.Equal("1以上の秒数を入力してください。", this.lastMessageBox);
+            Assert.Equal("1以上の整数を入力してください。", this.lastMessageBox);
+            this.lastMessageBox = null;
+            this.Call("SetPreviewAutoRefreshTime", "3000000");
+            Assert.Equal("1以上の整数を入力してください。", this.lastMessageBox);
+            Assert.Equal(2000, timer.Interval);
         }
     }
 }

@@ -40,6 +40,7 @@ namespace NEditor3.Tests
             }
             Settings loaded = Settings.Load();
             Assert.Equal(14, loaded.FontSize);
+            Assert.Equal("MS Gothic", loaded.FontName);
             Assert.Equal(Color.FromArgb(255, 1, 2, 3).ToArgb(), loaded.ColorBackground);
             Assert.False(loaded.LineNumber);
             Assert.Equal("署名", loaded.Signature);
@@ -53,8 +54,9 @@ namespace NEditor3.Tests
         [Fact]
         public void StartAppliesSavedSettings()
         {
-            new Settings { SafetyBackupEditing = true, LeftPane = false, SearchBar = false }.Save();
+            new Settings { SafetyBackupEditing = true, LeftPane = false, SearchBar = false, FontSize = 0, Signature = "一\r\n二" }.Save();
             this.Click("Form1_Load");
+            Assert.Equal("一\r\n二", this.Settings.Signature);
             Assert.True(this.Get<Timer>("timerSafetyBackupEditing").Enabled);
             Assert.False(this.Get<Panel>("pnlLeft").Visible);
             Assert.False(this.Get<ToolStrip>("tstSearch").Visible);
@@ -103,6 +105,9 @@ namespace NEditor3.Tests
             this.Click("timerSafetyBackupEditing_Tick");
             byte[] data = (byte[]) this.Call("Decrypt", File.ReadAllBytes(Path.Combine(backup, "b.txt")), "pw");
             Assert.Equal("ydef", Encoding.ASCII.GetString(data));
+            tab.SaveCode = 22;
+            this.Click("timerSafetyBackupEditing_Tick");
+            Assert.Contains("ISO-8859-10", this.Get<ToolStripStatusLabel>("sslMessage").Text);
         }
 
         [Fact]

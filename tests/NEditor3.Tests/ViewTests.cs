@@ -34,7 +34,7 @@ namespace NEditor3.Tests
             this.Click("mitWrapPoint_Click");
             Assert.True(this.Get<ToolStripMenuItem>("mitWrapPoint").Checked);
             this.Call("WrapAt", "x");
-            Assert.Equal("1以上の数を入力してください。", this.lastMessageBox);
+            Assert.Equal("1以上の整数を入力してください。", this.lastMessageBox);
             Assert.Equal(0, this.Get<Settings>("settings").WrapMode);
         }
 
