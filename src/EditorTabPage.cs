@@ -173,7 +173,6 @@ namespace NEditor3
         {
             foreach (EditorView view in this.Views)
             {
-                view.Settings = this.settings;
                 view.UpdateSettings();
             }
         }

@@ -14,9 +14,7 @@ namespace NEditor3
     {
         public string FileName;
         public string Name;
-        public string Version;
         public string[] Extensions;
-        public string Comment;
         public List<KeyValuePair<Color, Regex>> Rules = new List<KeyValuePair<Color, Regex>>();
 
         /// <summary>Reads a .n3e file (Shift_JIS); null when its first line is not ver.1.</summary>
@@ -32,9 +30,9 @@ namespace NEditor3
                 sr.ReadLine();
                 Emphasis emphasis = new Emphasis { FileName = Path.GetFileName(path) };
                 emphasis.Name = sr.ReadLine();
-                emphasis.Version = sr.ReadLine();
+                sr.ReadLine();
                 emphasis.Extensions = (sr.ReadLine() ?? "").Split(',');
-                emphasis.Comment = sr.ReadLine();
+                sr.ReadLine();
                 string line;
                 while ((line = sr.ReadLine()) != null)
                 {

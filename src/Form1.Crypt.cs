@@ -40,7 +40,7 @@ namespace NEditor3
         {
             if (data.Length < 40)
             {
-                throw new CryptographicException("暗号化されたファイルではありません");
+                throw new CryptographicException();
             }
             byte[] salt = new byte[16];
             byte[] iv = new byte[16];
