@@ -30,29 +30,40 @@ namespace NEditor3
 
         public List<EditorView> Views = new List<EditorView>();
 
-        /// <summary>The view that has or last had the focus.</summary>
+        /// <summary>
+        /// フォーカスのある、または最後にあったビュー
+        /// </summary>
         public EditorView ActiveView { get { return this.activeView; } }
 
-        /// <summary>null for a new document.</summary>
+        /// <summary>
+        /// 新しい文書では null
+        /// </summary>
         public string FilePath;
 
-        /// <summary>N of 無題N.</summary>
         public int UntitledNumber;
 
-        /// <summary>Indexes into OptionDialog's cmbSaveCode list (0 Shift_JIS … 27 ISO-8859-16); ReadCode -1 when not read from a file, SaveCode -1 = as read.</summary>
+        /// <summary>
+        /// OptionDialog の cmbSaveCode の番号 (0 Shift_JIS … 27 ISO-8859-16)。ReadCode はファイルから読んでいなければ -1、SaveCode の -1 は読んだとおり
+        /// </summary>
         public int ReadCode = -1;
 
         public int SaveCode;
 
-        /// <summary>0 CR+LF, 1 CR, 2 LF; ReadLineEnd -1 when not read from a file, SaveLineEnd -1 = as read.</summary>
+        /// <summary>
+        /// 0 CR+LF、1 CR、2 LF。ReadLineEnd はファイルから読んでいなければ -1、SaveLineEnd の -1 は読んだとおり
+        /// </summary>
         public int ReadLineEnd = -1;
 
         public int SaveLineEnd;
 
-        /// <summary>The password when the file is encrypted, else null.</summary>
+        /// <summary>
+        /// 暗号化したファイルのパスワード。暗号化していなければ null
+        /// </summary>
         public string Password;
 
-        /// <summary>Raised when the caret moves, the focused view changes, or the document changes.</summary>
+        /// <summary>
+        /// キャレットが動いたとき、フォーカスのあるビューが替わったとき、文書が変わったときに起きる
+        /// </summary>
         public event EventHandler StatusChanged;
 
         public Emphasis Emphasis
@@ -71,7 +82,9 @@ namespace NEditor3
             }
         }
 
-        /// <summary>0 one view, 1 vertical, 2 horizontal, 3 both (4 views).</summary>
+        /// <summary>
+        /// 0 分割なし、1 縦に分割、2 横に分割、3 縦横に分割 (ビュー4つ)
+        /// </summary>
         public int Divide
         {
             get
@@ -163,7 +176,9 @@ namespace NEditor3
             return view;
         }
 
-        /// <summary>The file name, or 無題N for a new document.</summary>
+        /// <summary>
+        /// ファイル名。新しい文書では 無題N
+        /// </summary>
         public string FileName
         {
             get { return this.FilePath == null ? "無題" + this.UntitledNumber : Path.GetFileName(this.FilePath); }

@@ -17,7 +17,9 @@ namespace NEditor3
         public string[] Extensions;
         public List<KeyValuePair<Color, Regex>> Rules = new List<KeyValuePair<Color, Regex>>();
 
-        /// <summary>Reads a .n3e file (Shift_JIS); null when its first line is not ver.1.</summary>
+        /// <summary>
+        /// .n3e ファイル (Shift_JIS) を読む。一行目が ver.1 でなければ null
+        /// </summary>
         public static Emphasis Load(string path)
         {
             using (StreamReader sr = new StreamReader(path, Encoding.GetEncoding("shift_jis")))
