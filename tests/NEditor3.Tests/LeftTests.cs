@@ -72,6 +72,7 @@ namespace NEditor3.Tests
         [Fact]
         public void MissingStartFolderShowsTopLevel()
         {
+            this.DoubleClick("/");
             this.Start(Path.Combine(this.dir, "none"));
             Assert.Equal("", this.NowFolder);
             Assert.Equal("", this.Settings.LastFolder);

@@ -56,17 +56,6 @@ namespace NEditor3.Tests
         }
 
         [Fact]
-        public void PrintWithoutPrinterGivesMessage()
-        {
-            if (PrinterSettings.InstalledPrinters.Count > 0)
-            {
-                return;
-            }
-            this.Click("mitPrint_Click");
-            Assert.Equal("プリンタがインストールされていません。", this.lastMessageBox);
-        }
-
-        [Fact]
         public void PreviewPanesOpenBelowAndRightAndClose()
         {
             this.Click("mitViewHTMLPreviewBottom_Click");

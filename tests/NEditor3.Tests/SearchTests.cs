@@ -39,6 +39,7 @@ namespace NEditor3.Tests
             this.Prepare("x x x", "x");
             this.Call("tstbSearch_KeyDown", null, new KeyEventArgs(Keys.Enter));
             this.Call("tstbSearch_KeyDown", null, new KeyEventArgs(Keys.Enter));
+            Assert.Equal(2, this.View.SelectionStart);
             this.Call("tstbSearch_KeyDown", null, new KeyEventArgs(Keys.Enter | Keys.Shift));
             Assert.Equal(0, this.View.SelectionStart);
         }
