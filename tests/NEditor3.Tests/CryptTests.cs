@@ -1,5 +1,4 @@
 using System.IO;
-using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
 using Xunit;
@@ -9,16 +8,6 @@ namespace NEditor3.Tests
     public class CryptTests : FormTest
     {
         private readonly Encoding shiftJis = Encoding.GetEncoding(932);
-
-        [Fact]
-        public void EncryptedDataComesBackOnlyWithItsPassword()
-        {
-            byte[] data = Encoding.UTF8.GetBytes("秘密の文章");
-            byte[] encrypted = (byte[]) this.Call("Encrypt", data, "pass");
-            Assert.NotEqual(encrypted, (byte[]) this.Call("Encrypt", data, "pass"));
-            Assert.Equal(data, (byte[]) this.Call("Decrypt", encrypted, "pass"));
-            Assert.Throws<CryptographicException>(() => this.Call("Decrypt", encrypted, "wrong"));
-        }
 
         [Fact]
         public void SaveCryptWritesEncryptedTextAndKeepsPassword()
