@@ -36,10 +36,16 @@ namespace NEditor3.Tests
             this.Click("tsbRedoX_Click", this.Item("tsbRedo1"));
             Assert.Equal("ab", this.Tab.Document.Text);
             Assert.Equal(2, this.View.CaretOffset);
+            this.Tab.Document.SetSaved();
             this.Click("mitUndo_Click");
             Assert.Equal("a", this.Tab.Document.Text);
+            Assert.True(this.Tab.Document.Modified);
             this.Click("mitRedo_Click");
             Assert.Equal("ab", this.Tab.Document.Text);
+            Assert.False(this.Tab.Document.Modified);
+            this.Click("mitUndo_Click");
+            this.Type("x");
+            Assert.True(this.Tab.Document.Modified);
         }
 
         [Fact]
