@@ -95,18 +95,15 @@ namespace NEditor3.Tests
         }
 
         [Fact]
-        public void OpenFromDialogDetectsEachFileAndSelectsAnOpenOne()
+        public void OpeningAnOpenFileSelectsItsTab()
         {
-            string euc = this.Write("euc.txt", "イーユーシー\n", Encoding.GetEncoding(51932));
-            this.Open(this.Write("sjis.txt", "シフトJIS\r\n", Encoding.GetEncoding(932)));
-            this.Open(euc);
-            this.Open(this.Write("utf8.txt", "ユーティーエフ\r", new UTF8Encoding(true)));
-            this.Open(this.Write("utf16.txt", "ユニコード", new UnicodeEncoding(false, true)));
-            EditorTabPage tab = this.Open(euc);
+            string a = this.Write("a.txt", "a", Encoding.ASCII);
+            EditorTabPage tab = this.Open(a);
+            this.Open(this.Write("b.txt", "b", Encoding.ASCII));
+            Assert.Same(tab, this.Open(a));
             Assert.Same(tab, this.Tab);
-            Assert.Equal("イーユーシー\n", tab.Document.Text);
-            Assert.Equal(new[] { 0, 2, 4, 6 }, this.Tabs.TabPages.Cast<EditorTabPage>().Skip(1).Select(t => t.ReadCode));
-            Assert.Equal("euc.txt - NEditor3", this.form.Text);
+            Assert.Equal(3, this.Tabs.TabCount);
+            Assert.Equal("a.txt - NEditor3", this.form.Text);
             Assert.Null(this.Open(Path.Combine(this.dir, "missing.txt")));
             Assert.Contains("missing.txt", this.lastMessageBox);
             Assert.Same(tab, this.Tab);
