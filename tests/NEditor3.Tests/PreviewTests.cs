@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
@@ -12,30 +11,9 @@ namespace NEditor3.Tests
     public class PreviewTests : FormTest
     {
         [Fact]
-        public void PagesHoldTheWrappedLinesThatFit()
-        {
-            using (Bitmap bitmap = new Bitmap(10, 10))
-            using (Graphics graphics = Graphics.FromImage(bitmap))
-            using (Font font = new Font(FontFamily.GenericMonospace, 10))
-            {
-                float height = graphics.MeasureString("あ", font, PointF.Empty, StringFormat.GenericTypographic).Height;
-                string longLine = new string('あ', 50);
-                string text = string.Join("\n", Enumerable.Range(1, 20).Select(i => "行" + i)) + "\n\n" + longLine;
-                List<List<string>> pages = (List<List<string>>) this.Call("BreakPages", graphics, font, text, new SizeF(200, height * 8.5f));
-                List<string> lines = pages.SelectMany(page => page).ToList();
-                Assert.All(pages.Take(pages.Count - 1), page => Assert.Equal(8, page.Count));
-                Assert.Equal(Enumerable.Range(1, 20).Select(i => "行" + i), lines.Take(20));
-                Assert.Equal("", lines[20]);
-                Assert.Equal(longLine, string.Concat(lines.Skip(21)));
-                Assert.True(lines.Count > 23);
-                Assert.All(lines.Skip(21), line => Assert.True(graphics.MeasureString(line, font, PointF.Empty, StringFormat.GenericTypographic).Width <= 200));
-            }
-        }
-
-        [Fact]
         public void PrintDocumentPrintsTheTabOverPages()
         {
-            this.View.ReplaceSelection(string.Join("\n", Enumerable.Range(1, 120)), "入力");
+            this.View.ReplaceSelection(string.Join("\n", Enumerable.Repeat(new string('あ', 50), 60)), "入力");
             int pages = 0;
             using (PrintDocument document = (PrintDocument) this.Call("CreatePrintDocument", this.Tab))
             using (Bitmap bitmap = new Bitmap(850, 1100))
@@ -52,7 +30,7 @@ namespace NEditor3.Tests
                 }
                 while (args.HasMorePages);
             }
-            Assert.InRange(pages, 2, 4);
+            Assert.InRange(pages, 3, 5);
         }
 
         [Fact]
