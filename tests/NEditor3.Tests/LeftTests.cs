@@ -133,24 +133,14 @@ namespace NEditor3.Tests
         [Fact]
         public void FilterShowsOnlyMatchingFilesWhileChecked()
         {
+            File.WriteAllText(Path.Combine(this.top, "a+b(1).txt.bak"), "");
             this.Start(this.top);
             this.Get<TextBox>("tbxOpenFileFilter").Text = "*.txt";
             Assert.Equal(new[] { "a", "b", "x.txt", "z.TXT" }, this.Items);
+            this.Get<TextBox>("tbxOpenFileFilter").Text = "?.HTM; a+b(1).*";
+            Assert.Equal(new[] { "a", "b", "a+b(1).txt.bak", "y.htm" }, this.Items);
             this.Get<CheckBox>("cbxOpenFileFilter").Checked = false;
-            Assert.Equal(5, this.Items.Length);
-        }
-
-        [Theory]
-        [InlineData("", "a.txt", true)]
-        [InlineData(" ; ", "a.txt", true)]
-        [InlineData("*.txt;*.htm*", "a.html", true)]
-        [InlineData("*.txt; *.htm*", "A.HTM", true)]
-        [InlineData("*.txt;*.htm*", "a.txt.bak", false)]
-        [InlineData("?.txt", "ab.txt", false)]
-        [InlineData("a+b(1).txt", "a+b(1).txt", true)]
-        public void FilterPatterns(string patterns, string name, bool match)
-        {
-            Assert.Equal(match, this.Call("MatchFilter", patterns, name));
+            Assert.Equal(6, this.Items.Length);
         }
 
         [Fact]

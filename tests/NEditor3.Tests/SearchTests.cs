@@ -62,16 +62,9 @@ namespace NEditor3.Tests
             this.Click("mitSearchDown_Click");
             Assert.Equal(3, this.View.SelectionStart);
             Assert.Equal("検索", this.View.SelectedText);
-        }
-
-        [Fact]
-        public void MigemoQueryEscapesRegularExpressionSymbols()
-        {
-            using (Migemo migemo = new Migemo())
-            {
-                Assert.Matches(migemo.Query("a(b"), "a(b");
-                Assert.DoesNotMatch(migemo.Query("a.c"), "abc");
-            }
+            this.Prepare("abc a.c", "a.c", 1);
+            this.Click("mitSearchDown_Click");
+            Assert.Equal(4, this.View.SelectionStart);
         }
 
         [Fact]

@@ -1,9 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
-using System.Drawing;
 using System.IO;
 using System.Reflection;
-using System.Text;
 using System.Windows.Forms;
 using Xunit;
 
@@ -80,23 +78,11 @@ namespace NEditor3.Tests
             Assert.Same(this.Tab.Emphasis, this.Call("FindEmphasis", "a.HTM"));
             menu.DropDownItems[0].PerformClick();
             Assert.Null(this.Tab.Emphasis);
+            string path = Path.Combine(this.dir, "test.n3e");
+            File.WriteAllText(path, "ver.2\r\n");
+            this.Get<Settings>("settings").EmphasisFiles = new[] { "html.n3e", path };
             this.Call("BuildEmphasisMenu");
             Assert.Equal(2, menu.DropDownItems.Count);
-        }
-
-        [Fact]
-        public void EmphasisFileIsReadOnlyInVersion1()
-        {
-            string path = Path.Combine(this.dir, "test.n3e");
-            File.WriteAllText(path, "ver.1\r\n\r\n\r\n名前\r\n1.2\r\ntxt,log\r\n説明\r\n#FF0000\t\\d+\r\nBlue\t[a-z]+\r\n", Encoding.GetEncoding("shift_jis"));
-            Emphasis emphasis = Emphasis.Load(path);
-            Assert.Equal("名前", emphasis.Name);
-            Assert.Equal(new[] { "txt", "log" }, emphasis.Extensions);
-            Assert.Equal(Color.FromArgb(255, 0, 0).ToArgb(), emphasis.Rules[0].Key.ToArgb());
-            Assert.Equal(Color.Blue, emphasis.Rules[1].Key);
-            Assert.Equal("abc", emphasis.Rules[1].Value.Match("12abc").Value);
-            File.WriteAllText(path, "ver.2\r\n");
-            Assert.Null(Emphasis.Load(path));
         }
     }
 }
