@@ -14,12 +14,12 @@ namespace NEditor3
     {
         public string FileName;
         public string Name;
-        public string Version;
         public string[] Extensions;
-        public string Comment;
         public List<KeyValuePair<Color, Regex>> Rules = new List<KeyValuePair<Color, Regex>>();
 
-        /// <summary>Reads a .n3e file (Shift_JIS); null when its first line is not ver.1.</summary>
+        /// <summary>
+        /// .n3e ファイル (Shift_JIS) を読む。一行目が ver.1 でなければ null
+        /// </summary>
         public static Emphasis Load(string path)
         {
             using (StreamReader sr = new StreamReader(path, Encoding.GetEncoding("shift_jis")))
@@ -32,9 +32,9 @@ namespace NEditor3
                 sr.ReadLine();
                 Emphasis emphasis = new Emphasis { FileName = Path.GetFileName(path) };
                 emphasis.Name = sr.ReadLine();
-                emphasis.Version = sr.ReadLine();
+                sr.ReadLine();
                 emphasis.Extensions = (sr.ReadLine() ?? "").Split(',');
-                emphasis.Comment = sr.ReadLine();
+                sr.ReadLine();
                 string line;
                 while ((line = sr.ReadLine()) != null)
                 {
