@@ -163,9 +163,9 @@ namespace NEditor3
                 // Duplicates are detected by file name alone, so a file from any folder with an
                 // existing name counts as a match. On Yes the file is copied over the existing
                 // one. On either answer the method returns and the list stays as it was.
-                for (int i = 0; i < this.emphasis_files.Count; i++)
+                for (int i = 0; i < this.clbEmphasisFiles.Items.Count; i++)
                 {
-                    if (Path.GetFileName(this.openFileDialog.FileName) == this.emphasis_files[i])
+                    if (Path.GetFileName(this.openFileDialog.FileName) == this.clbEmphasisFiles.Items[i].ToString())
                     {
                         switch (MessageBox.Show("同名の色分け設定ファイルが存在します。\r\n指定したファイルで上書きしてよろしいですか？", "NEditor3", MessageBoxButtons.YesNo))
                         {
@@ -174,7 +174,7 @@ namespace NEditor3
                                 {
                                     // Colour-rule files live beside the executable.
                                     // InputEmphasisFiles scans that same folder.
-                                    File.Copy(this.openFileDialog.FileName, Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\" + this.emphasis_files[i], true);
+                                    File.Copy(this.openFileDialog.FileName, Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\" + this.clbEmphasisFiles.Items[i], true);
                                 }
                                 catch
                                 {
