@@ -25,7 +25,7 @@ namespace NEditor3
         private IContainer components;
         private Button btnOK;
         private Button btnCancel;
-        private TabPage tbcEditor;
+        private TabPage tpgEditor;
         private GroupBox gbxEditorView;
         private GroupBox gbxEditorViewColor;
         private PictureBox pbxColorRetern;
@@ -318,7 +318,7 @@ namespace NEditor3
         {
             this.btnOK = new Button();
             this.btnCancel = new Button();
-            this.tbcEditor = new TabPage();
+            this.tpgEditor = new TabPage();
             this.gbxEditorView = new GroupBox();
             this.gbxFont = new GroupBox();
             this.nudFontSize = new NumericUpDown();
@@ -437,7 +437,7 @@ namespace NEditor3
             this.colorDialog = new ColorDialog();
             this.folderBrowserDialog = new FolderBrowserDialog();
             this.openFileDialog = new OpenFileDialog();
-            this.tbcEditor.SuspendLayout();
+            this.tpgEditor.SuspendLayout();
             this.gbxEditorView.SuspendLayout();
             this.gbxFont.SuspendLayout();
             this.nudFontSize.BeginInit();
@@ -500,14 +500,14 @@ namespace NEditor3
             this.btnCancel.TabIndex = 2;
             this.btnCancel.Text = "キャンセル";
             this.btnCancel.UseVisualStyleBackColor = true;
-            this.tbcEditor.Controls.Add(this.gbxEditorView);
-            this.tbcEditor.Location = new Point(4, 0x16);
-            this.tbcEditor.Name = "tbcEditor";
-            this.tbcEditor.Padding = new Padding(3);
-            this.tbcEditor.Size = new Size(0x22a, 0x148);
-            this.tbcEditor.TabIndex = 1;
-            this.tbcEditor.Text = "エディタ";
-            this.tbcEditor.UseVisualStyleBackColor = true;
+            this.tpgEditor.Controls.Add(this.gbxEditorView);
+            this.tpgEditor.Location = new Point(4, 0x16);
+            this.tpgEditor.Name = "tpgEditor";
+            this.tpgEditor.Padding = new Padding(3);
+            this.tpgEditor.Size = new Size(0x22a, 0x148);
+            this.tpgEditor.TabIndex = 1;
+            this.tpgEditor.Text = "エディタ";
+            this.tpgEditor.UseVisualStyleBackColor = true;
             this.gbxEditorView.Controls.Add(this.gbxFont);
             this.gbxEditorView.Controls.Add(this.gbxEditorViewColor);
             this.gbxEditorView.Controls.Add(this.gbxEditorViewRuler);
@@ -1136,7 +1136,7 @@ namespace NEditor3
             this.cbxHistory.Text = "履歴を取る";
             this.cbxHistory.UseVisualStyleBackColor = true;
             this.tbcMain.Controls.Add(this.tpgAll);
-            this.tbcMain.Controls.Add(this.tbcEditor);
+            this.tbcMain.Controls.Add(this.tpgEditor);
             this.tbcMain.Controls.Add(this.tpgEmphasis);
             this.tbcMain.Controls.Add(this.tpgTab);
             this.tbcMain.Controls.Add(this.tpgSafety);
@@ -1415,7 +1415,7 @@ namespace NEditor3
             base.StartPosition = FormStartPosition.Manual;
             this.Text = "オプション";
             base.Load += new EventHandler(this.OptionDialog_Load);
-            this.tbcEditor.ResumeLayout(false);
+            this.tpgEditor.ResumeLayout(false);
             this.gbxEditorView.ResumeLayout(false);
             this.gbxFont.ResumeLayout(false);
             this.gbxFont.PerformLayout();
