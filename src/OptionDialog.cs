@@ -1493,17 +1493,17 @@ namespace NEditor3
         {
             foreach (string file in Directory.GetFiles(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "*.n3e"))
             {
-                bool flag = false;
+                bool listed = false;
                 for (int i = 0; i < this.emphasis_files.Count; i++)
                 {
                     if (this.emphasis_files[i] == Path.GetFileName(file))
                     {
                         this.clbEmphasisFiles.Items.Add(Path.GetFileName(file), true);
-                        flag = true;
+                        listed = true;
                         break;
                     }
                 }
-                if (!flag)
+                if (!listed)
                 {
                     this.clbEmphasisFiles.Items.Add(Path.GetFileName(file), false);
                 }
