@@ -259,7 +259,7 @@ namespace NEditor3
                 // The track bar runs from 5 to 255, giving opacity from about 0.02 to 1.0. For
                 // example, 128 gives 128 / 255 ≈ 0.50. The dialog applies the opacity to itself as
                 // a live preview.
-                base.Opacity = ((double) this.tbrTransparent.Value) / 255.0;
+                base.Opacity = this.tbrTransparent.Value / 255.0;
             }
             else
             {
@@ -1554,7 +1554,7 @@ namespace NEditor3
             // at 1.0.
             if (this.cbxTransparent.Checked)
             {
-                base.Opacity = ((double) this.tbrTransparent.Value) / 255.0;
+                base.Opacity = this.tbrTransparent.Value / 255.0;
             }
         }
 
