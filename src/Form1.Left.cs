@@ -106,7 +106,7 @@ namespace NEditor3
             this.openFileStarAddShowing = false;
             this.cbxOpenFileStarAdd.Enabled = this.openFileFolder != "";
             this.btnBackFolder.Enabled = this.folderHistoryIndex > 0;
-            this.btnPreviousFolder.Enabled = this.folderHistoryIndex < this.folderHistory.Count - 1;
+            this.btnForwardFolder.Enabled = this.folderHistoryIndex < this.folderHistory.Count - 1;
         }
 
         private void AddOpenFileItem(string text, string path, int image)
@@ -160,7 +160,7 @@ namespace NEditor3
             this.ShowFolder(this.folderHistory[this.folderHistoryIndex]);
         }
 
-        private void btnPreviousFolder_Click(object sender, EventArgs e)
+        private void btnForwardFolder_Click(object sender, EventArgs e)
         {
             this.folderHistoryIndex++;
             this.ShowFolder(this.folderHistory[this.folderHistoryIndex]);

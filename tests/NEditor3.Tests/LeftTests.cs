@@ -107,7 +107,7 @@ namespace NEditor3.Tests
         public void BackAndForwardWalkTheVisitedFoldersAndANewMoveDropsForward()
         {
             Button back = this.Get<Button>("btnBackFolder");
-            Button forward = this.Get<Button>("btnPreviousFolder");
+            Button forward = this.Get<Button>("btnForwardFolder");
             this.Start(this.top);
             this.DoubleClick("a");
             this.DoubleClick("c");
@@ -118,8 +118,8 @@ namespace NEditor3.Tests
             Assert.Equal("", this.NowFolder);
             Assert.False(back.Enabled);
             Assert.True(forward.Enabled);
-            this.Click("btnPreviousFolder_Click");
-            this.Click("btnPreviousFolder_Click");
+            this.Click("btnForwardFolder_Click");
+            this.Click("btnForwardFolder_Click");
             Assert.Equal(Path.Combine(this.top, "a"), this.NowFolder);
             Assert.True(forward.Enabled);
             this.Click("btnUpperFolder_Click");
