@@ -13,7 +13,7 @@ namespace NEditor3
         private List<string> clipboardTexts = new List<string>();
 
         /// <summary>
-        /// フォーカスのあるテキストボックス (検索、置換、フォルダ)。なければnull
+        /// フォーカスのあるテキストボックス (検索、置換、フォルダ、フィルター、ファイルメモ)。なければnull
         /// </summary>
         private TextBoxBase focusedTextBox;
 
